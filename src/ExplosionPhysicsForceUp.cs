@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Pushes up anything tagged exactly "Player" that enters the trigger.
+/// </summary>
+public class ExplosionPhysicsForceUp : MonoBehaviour {
+
+    
+    public float power;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        
+
+	}
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player" )
+        {
+            // Velocity is zeroed first, so every launch starts from the same speed whatever the
+            // body was doing.
+            other.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+            other.gameObject.GetComponent<Rigidbody>().AddForce(0, power, 0);
+        }
+    }
+}
