@@ -1,0 +1,155 @@
+// The start: a host program that does Unity's part for the game. It builds each level the scripts
+// load, runs the stand-in engine's frame loop, takes typed commands and prints what the screen
+// would show.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public static class Host
+{
+    /// <summary>The pointer enter and exit handlers that the running level binds to its UI objects.</summary>
+    static readonly Dictionary<GameObject, UnityAction[]> s_Hovers = new Dictionary<GameObject, UnityAction[]>();
+
+    static void Main() { Run(Console.In); }
+
+    public static void Run(TextReader input)
+    {
+        Start();
+        string line;
+        while (!Engine.QuitRequested && (line = input.ReadLine()) != null) Execute(line);
+    }
+
+    /// <summary>Registers the levels, loads level 0 and runs its first frame.</summary>
+    public static void Start()
+    {
+        Engine.RegisterLevel(0, Menu.Build);
+        Engine.RegisterLevel(1, Match.Build);
+        Engine.RegisterLevel(2, Results.Build);
+        Engine.QuitRequested = false;
+        Time.timeScale = 1f;
+        Load(0);
+    }
+
+    static void Load(int level)
+    {
+        s_Hovers.Clear();
+        Engine.Load(level);
+        Engine.Log("level " + level + " loaded");
+        Frame();
+    }
+
+    /// <summary>One frame of 0.02 s; a level loaded at its end is started with a frame of its own.</summary>
+    static void Frame()
+    {
+        int loads = Engine.LevelLoads;
+        Engine.Frame();
+        if (Engine.LevelLoads != loads)
+        {
+            Engine.Log("level " + Engine.Level + " loaded");
+            Frame();
+        }
+    }
+
+    public static void Hover(GameObject go, UnityAction enter, UnityAction exit) { s_Hovers[go] = new[] { enter, exit }; }
+
+    public static void Execute(string line)
+    {
+        var words = line.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#")) return;
+        string arg = words.Length > 1 ? words[1].Trim() : null;
+        switch (words[0])
+        {
+            case "click":
+                var target = Active(arg);
+                var button = target == null ? null : target.GetComponent<Button>();
+                if (button == null || !button.enabled) Engine.Log(arg + " is not clickable");
+                else { Guard(button.onClick.Invoke); Frame(); }
+                break;
+            case "enter":
+            case "exit":
+                var hovered = Active(arg);
+                if (hovered == null || !s_Hovers.ContainsKey(hovered)) Engine.Log(arg + " has no pointer handlers");
+                else { Guard(s_Hovers[hovered][words[0] == "enter" ? 0 : 1]); Frame(); }
+                break;
+            case "axis":
+                var parts = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                Input.SetAxis(parts[0], float.Parse(parts[1], CultureInfo.InvariantCulture));
+                break;
+            case "press":
+            case "release":
+                Input.SetButton(arg, words[0] == "press");
+                break;
+            case "wait":
+                int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / 0.02f);
+                for (int i = 0; i < frames && !Engine.QuitRequested; i++) Frame();
+                break;
+            case "show":
+                Show(arg);
+                break;
+            default:
+                Engine.Log("unknown command: " + line);
+                break;
+        }
+    }
+
+    static void Guard(UnityAction action)
+    {
+        try { action(); }
+        catch (Exception e) { Engine.LogException(e); }
+    }
+
+    /// <summary>The active object of the running level with that name.</summary>
+    static GameObject Active(string name)
+    {
+        return Engine.Objects.FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+    }
+
+    static void Show(string name)
+    {
+        Engine.Log("level " + Engine.Level);
+        foreach (var go in Engine.Objects)
+            if (name == null ? go.activeInHierarchy : go.name == name)
+                Engine.Log(Describe(go));
+    }
+
+    static string Describe(GameObject go)
+    {
+        var parts = new List<string>();
+        var rect = go.transform as RectTransform;
+        parts.Add(go.name + (go.activeInHierarchy ? " " : " [inactive] ")
+            + (rect != null ? rect.anchoredPosition.ToString() : go.transform.position.ToString()));
+        foreach (var c in go.GetComponents<Component>())
+        {
+            if (c is Text text) parts.Add("Text \"" + text.text + "\" " + text.color);
+            else if (c is Image image)
+                parts.Add("Image " + (image.sprite == null ? "none" : image.sprite.name) + " fill " + F(image.fillAmount) + " alpha " + F(image.color.a));
+            else if (c is Button b) parts.Add("Button " + (b.enabled ? "enabled" : "disabled"));
+            else if (c is Behaviour) parts.Add(c.GetType().Name + Fields(c));
+        }
+        return string.Join(" | ", parts);
+    }
+
+    /// <summary>The public number, bool and string fields, and arrays of them.</summary>
+    static string Fields(object o)
+    {
+        var s = "";
+        foreach (var f in o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            if (f.Name == "enabled") continue;
+            var type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+            if (!(type.IsPrimitive || type == typeof(string))) continue;
+            var value = f.GetValue(o);
+            s += " " + f.Name + "=" + (value is Array a ? "[" + string.Join(", ", a.Cast<object>().Select(F)) + "]" : F(value));
+        }
+        return s;
+    }
+
+    static string F(object v) { return v is float f ? f.ToString("0.##", CultureInfo.InvariantCulture) : Convert.ToString(v, CultureInfo.InvariantCulture); }
+}
