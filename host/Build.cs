@@ -59,6 +59,25 @@ static class Build
         return t;
     }
 
+    /// <summary>An object kept outside the level, as a prefab asset is: only its clones live.</summary>
+    public static GameObject Prefab(string name) { return Engine.Prefab(Obj(name)); }
+
+    /// <summary>A box collider of that size in world units, its centre raised by cy.</summary>
+    public static BoxCollider Box(GameObject go, float sx, float sy, float sz, bool trigger = false, float cy = 0)
+    {
+        var box = go.AddComponent<BoxCollider>();
+        box.size = new Vector3(sx, sy, sz);
+        box.center = new Vector3(0, cy, 0);
+        box.isTrigger = trigger;
+        return box;
+    }
+
+    public static GameObject Timed(GameObject go, float seconds)
+    {
+        go.AddComponent<DestroyObjectByTime>().timer = seconds;
+        return go;
+    }
+
     public static AudioSource Sound(string name, GameObject parent) { return Obj(name, parent).AddComponent<AudioSource>(); }
 
     /// <summary>Blank placeholder sprites with these names.</summary>

@@ -33,4 +33,22 @@ static class Play
         Start();
         Do("click ClickOnPlay", "click ClickOnSecondHead", "click ClickOnSecondRed", "click ClickOnThirdHead", "click ClickOnThirdBlue");
     }
+
+    /// <summary>Two players from the menu into the match, past the countdown.</summary>
+    public static void Match()
+    {
+        TwoReadyPlayers();
+        Do("click ClickOnContinue", "wait 3.8");
+    }
+
+    public static GameObject Car(int player) { return GameObject.FindWithTag("Player" + player); }
+
+    /// <summary>Puts car b the given distance straight ahead of car a, facing the same way.</summary>
+    public static void Ahead(int a, int b, float distance)
+    {
+        Car(b).transform.position = Car(a).transform.position + Car(a).transform.forward * distance;
+        Car(b).transform.rotation = Car(a).transform.rotation;
+    }
+
+    public static void Fire(int player) { Do("press Shoot" + player, "wait 0.02", "release Shoot" + player); }
 }
