@@ -38,7 +38,7 @@ static class Play
     public static void Match()
     {
         TwoReadyPlayers();
-        Do("click ClickOnContinue", "wait 3.8");
+        Do("click ClickOnContinue", "wait 4");
     }
 
     public static GameObject Car(int player) { return GameObject.FindWithTag("Player" + player); }
