@@ -87,7 +87,7 @@ namespace UnityEngine
         }
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             return From(N.Quaternion.CreateFromAxisAngle(N.Vector3.Normalize(axis.N), angle * Mathf.Deg2Rad));
         }
@@ -125,19 +125,6 @@ namespace UnityEngine
         /// <summary>Applies rhs first, then lhs.</summary>
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs) { return From(N.Quaternion.Multiply(lhs.Q, rhs.Q)); }
         public static Vector3 operator *(Quaternion rotation, Vector3 point) { return Vector3.From(N.Vector3.Transform(point.N, rotation.Q)); }
-
-        /// <summary>Degrees about X, Y and Z, each in 0..360.</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                Vector3 f = this * Vector3.forward, u = this * Vector3.up, r = this * Vector3.right;
-                float ex = MathF.Asin(Mathf.Clamp(-f.y, -1, 1));
-                float ey = MathF.Atan2(f.x, f.z), ez = MathF.Atan2(r.y, u.y);
-                return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
-            }
-        }
-        static float Wrap(float degrees) { degrees %= 360; return degrees < 0 ? degrees + 360 : degrees; }
     }
 
     public struct Color
