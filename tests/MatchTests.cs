@@ -20,6 +20,7 @@ public class MatchTests
         var parts = Car(2).GetComponentInChildren<CarBodyControl>().m_CarParts;
         Assert.Equal(new Color(0, 0, 1), parts[0].materials[0].color);
         Assert.True(Find("Mark2").activeSelf && Find("HUD2").activeSelf && Find("TrackingLight2").activeSelf);
+        Assert.Equal(new Vector3(15, 4, 15), Find("Mark2").transform.position);
         Assert.False(Find("Mark3").activeSelf || Find("HUD3").activeSelf || Find("TrackingLight3").activeSelf);
         Assert.Equal(2, Get<CameraControl>("CameraRig").m_TargetTranform.Count);
         Do("wait 2");
