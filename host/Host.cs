@@ -14,7 +14,7 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    /// <summary>The pointer enter and exit handlers that the running level binds to its UI objects.</summary>
+    /// <summary>The pointer enter and exit handlers that the levels bind to their UI objects.</summary>
     static readonly Dictionary<GameObject, UnityAction[]> s_Hovers = new Dictionary<GameObject, UnityAction[]>();
 
     static void Main() { Run(Console.In); }
@@ -34,14 +34,8 @@ public static class Host
         Engine.RegisterLevel(2, Results.Build);
         Engine.QuitRequested = false;
         Time.timeScale = 1f;
-        Load(0);
-    }
-
-    static void Load(int level)
-    {
-        s_Hovers.Clear();
-        Engine.Load(level);
-        Engine.Log("level " + level + " loaded");
+        Engine.Load(0);
+        Engine.Log("level 0 loaded");
         Frame();
     }
 
