@@ -5,8 +5,6 @@ using static Play;
 
 public class ArenaTests
 {
-    static PlayerHealth Health(int player) { return Car(player).GetComponent<PlayerHealth>(); }
-
     [Fact]
     public void HazardsActOnTheCars()
     {
@@ -71,7 +69,7 @@ public class ArenaTests
     {
         Match();
         Assert.Equal("04:59", Get<Text>("Timer").text);
-        var score = Get<KillScoreSystem>("Game Manager");
+        var score = Score();
         score.addKill(1, 3);
         score.addBeenKill(1, 3);
         score.addKill(2, 1);
@@ -99,7 +97,7 @@ public class ArenaTests
         Car(1).GetComponent<PlayerMoneySystem>().AddMoney(70);
         Car(1).GetComponent<PlayerWeaponSystem>().ChangeWeapons(3);
         Car(1).GetComponent<CarGetBody>().GenerateNewCar(2);
-        Get<KillScoreSystem>("Game Manager").addKill(1, 2);
+        Score().addKill(1, 2);
         Do("wait 0.04");
         Assert.Equal(0.75f, Get<Image>("HUD1Health").fillAmount);
         Assert.Equal(0.5f, Get<Image>("Health1").fillAmount);
@@ -133,7 +131,7 @@ public class ArenaTests
         Do("press Escape", "wait 0.02", "release Escape", "wait 0.1");
         Assert.Equal(1, Time.timeScale);
         Assert.True(timer.timeing < left);
-        Get<KillScoreSystem>("Game Manager").addKill(1, 2);
+        Score().addKill(1, 2);
         Do("press Escape", "wait 0.02", "release Escape", "wait 3");
         Assert.Equal(1, Engine.Level);
         Do("wait 1");
@@ -141,7 +139,7 @@ public class ArenaTests
         Do("click ClickOnPlayAgain");
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(0, GameManager.players[0].m_PlayerKill);
-        Assert.Equal(0, Get<KillScoreSystem>("Game Manager").playerKills[0]);
+        Assert.Equal(0, Score().playerKills[0]);
         Assert.False(StartAndEnd.isPlaying);
         Do("wait 4", "press Escape", "wait 0.02", "release Escape", "click ClickOnTurnToMAinPage");
         Assert.Equal(0, Engine.Level);

@@ -4,9 +4,6 @@ using static Play;
 
 public class CombatTests
 {
-    static PlayerHealth Health(int player) { return Car(player).GetComponent<PlayerHealth>(); }
-    static KillScoreSystem Score() { return Get<KillScoreSystem>("Game Manager"); }
-
     /// <summary>The blast that explosive rounds leave, set off at a point with an owner, as BulletHitObject does.</summary>
     static void Blast(Vector3 at, int owner)
     {

@@ -6,9 +6,6 @@ using static Play;
 
 public class MatchTests
 {
-    static PlayerHealth Health(int player) { return Car(player).GetComponent<PlayerHealth>(); }
-    static KillScoreSystem Score() { return Get<KillScoreSystem>("Game Manager"); }
-
     [Fact]
     public void SetupGivesEachPlayerACarMarkHudAndLight()
     {

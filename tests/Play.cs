@@ -42,6 +42,8 @@ static class Play
     }
 
     public static GameObject Car(int player) { return GameObject.FindWithTag("Player" + player); }
+    public static PlayerHealth Health(int player) { return Car(player).GetComponent<PlayerHealth>(); }
+    public static KillScoreSystem Score() { return Get<KillScoreSystem>("Game Manager"); }
 
     /// <summary>Puts car b the given distance straight ahead of car a, facing the same way.</summary>
     public static void Ahead(int a, int b, float distance)
