@@ -51,7 +51,11 @@ public static class Host
         }
     }
 
-    public static void Hover(GameObject go, UnityAction enter, UnityAction exit) { s_Hovers[go] = new[] { enter, exit }; }
+    public static void Hover(GameObject go, UnityAction enter, UnityAction exit)
+    {
+        foreach (var gone in s_Hovers.Keys.Where(key => key == null).ToList()) s_Hovers.Remove(gone);
+        s_Hovers[go] = new[] { enter, exit };
+    }
 
     public static void Execute(string line)
     {

@@ -343,8 +343,9 @@ static class Match
         var small = Bullet("SmallMissile", 40, 0, true);
         small.AddComponent<RotatingMissile>().speed = 360;
         var crosshair = Timed(Prefab("MissileCrosshair"), 5);
-        crosshair.AddComponent<MoveingMissileCrosshair>().MoveSpeed = 3;
-        crosshair.GetComponent<MoveingMissileCrosshair>().SmallMissile = small;
+        var aim = crosshair.AddComponent<MoveingMissileCrosshair>();
+        aim.MoveSpeed = 3;
+        aim.SmallMissile = small;
         manager.GreatMissile = great; manager.MoveingMissileCrosshair = crosshair; manager.SmallMissile = small;
         manager.ShootGreatMissilePos = Obj("Hole", missiles, 0, -3, 0).transform;
         manager.ShootSmallMissilePos = manager.ShootGreatMissilePos;
