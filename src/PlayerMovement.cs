@@ -262,12 +262,12 @@ public class PlayerMovement : MonoBehaviour
     /// Boosts must be paired with ChangeSpeedBack, because both change the caps by fixed amounts.
     /// </summary>
     public void ChangeSpeed(){
-        m_MaxSpeed += 7;
+        m_realMaxspeed += 7;
         m_MaxTurnSpeed += 80;
     }
 
     public void ChangeSpeedBack(){
-        m_MaxSpeed -= 7;
+        m_realMaxspeed -= 7;
         m_MaxTurnSpeed -= 80;
     }
 

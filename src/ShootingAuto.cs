@@ -6,6 +6,7 @@ using UnityEngine;
 public class ShootingAuto : MonoBehaviour {
     private int m_PlayerNumber;
     private string m_ShootButtonName;
+    private string m_ShootButtonNameJoy;
 
     public GameObject bullet;
     public Transform shootPos;
@@ -23,6 +24,7 @@ public class ShootingAuto : MonoBehaviour {
 	void Start () {
         m_PlayerNumber = player.GetComponent<PlayerMovement>().m_PlayerNumber;
         m_ShootButtonName = "Shoot" + m_PlayerNumber;
+        m_ShootButtonNameJoy = "ShootJoy" + m_PlayerNumber;
         // Fills the ammo and clears the cooldown so the first shot is ready at once.
         Recharge();
 	}
@@ -34,7 +36,7 @@ public class ShootingAuto : MonoBehaviour {
             cooldownTimer -= Time.deltaTime;
         }
 
-        if (Input.GetButton(m_ShootButtonName)&& cooldownTimer<=0)
+        if ((Input.GetButton(m_ShootButtonName)|| Input.GetButton(m_ShootButtonNameJoy))&& cooldownTimer<=0)
         {
             if (isUnlimitedAmmo)
             {
@@ -53,6 +55,8 @@ public class ShootingAuto : MonoBehaviour {
                 }
             }
         }
+        GameManager.players[m_PlayerNumber - 1].m_MaxAmo = AmmoMax;
+        GameManager.players[m_PlayerNumber - 1].m_CurAmo = Ammo;
 	}
 
 

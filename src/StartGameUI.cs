@@ -110,6 +110,12 @@ public class StartGameUI : MonoBehaviour
         timer = amoutTime;
         m_FirstJoinTimer=m_SecondJoinTimer=m_ThirdJoinTimer=m_FourthJoinTimer= m_JoinAmoutTime;
         m_MessageBoard.gameObject.SetActive(false);
+        // The options follow the choice kept from an earlier visit: each local flag starts
+        // opposite to the global one, and its click flips both back and sets the icon.
+        m_IsOpenMx = !GameManager.isOpenMX;
+        ClickOnMusic();
+        m_IsOpenFX = !GameManager.isOpenFX;
+        ClickOnSoundFX();
     }
     void Update()
     {   

@@ -116,5 +116,7 @@ public class CombatTests
         var body = car.GetComponentInChildren<CarBodyControl>();
         Assert.Equal("Body2(Clone)", body.name);
         Assert.Equal(new Color(1, 0, 0), body.m_CarParts[1].materials[0].color);
+        Do("axis Vertical1 1", "wait 0.6", "axis Vertical1 0");
+        Assert.True(car.GetComponent<PlayerMovement>().m_MoveSpeed > 21);
     }
 }

@@ -80,6 +80,9 @@ public class MatchTests
         Assert.False(weapons.m_weaponForUse[2].activeSelf);
         Assert.True(weapons.m_weaponForUse[0].activeSelf);
         Assert.Equal(0, GameManager.players[1].m_PlayerWeaponNumber);
+        weapons.ChangeWeapons(1);
+        Do("press ShootJoy2", "wait 0.3", "release ShootJoy2");
+        Assert.Equal("27/30", Get<Text>("HUD2Ammo").text);
         Car(1).GetComponent<PlayerWeaponSystem>().ChangeWeapons(4);
         Fire(1);
         Do("wait 0.02");

@@ -33,6 +33,10 @@ public class MenuTests
         Assert.Equal(0.2f, Get<Image>("ClickOnMusic").color.a);
         Assert.Equal(0.2f, Get<Image>("ClickOnSoundFX").color.a);
         Assert.Equal(0f, Get<AudioSource>("BackSound").volume);
+        Application.LoadLevel(0);
+        Do("wait 0.02", "click ClickOnOptions");
+        Assert.Equal(0.2f, Get<Image>("ClickOnMusic").color.a);
+        Assert.Equal(0.2f, Get<Image>("ClickOnSoundFX").color.a);
         Do("click ClickOnMusic");
         Assert.True(GameManager.isOpenMX);
         Assert.Equal(1f, Get<Image>("ClickOnMusic").color.a);
