@@ -25,17 +25,17 @@ static class Build
         return go;
     }
 
-    public static Image Img(string name, GameObject parent, Sprite sprite = null, float x = 0, float y = 0, bool active = true)
+    public static Image Img(string name, GameObject parent, Sprite sprite = null, bool active = true)
     {
-        var image = Ui(name, parent, x, y, active).AddComponent<Image>();
+        var image = Ui(name, parent, active: active).AddComponent<Image>();
         image.sprite = sprite;
         return image;
     }
 
     /// <summary>An image with a Button whose onClick calls the method of that name on target.</summary>
-    public static Image Click(string name, GameObject parent, MonoBehaviour target, Sprite sprite = null, float x = 0, float y = 0, bool active = true)
+    public static Image Click(string name, GameObject parent, MonoBehaviour target, Sprite sprite = null, bool active = true)
     {
-        var image = Img(name, parent, sprite, x, y, active);
+        var image = Img(name, parent, sprite, active);
         image.gameObject.AddComponent<Button>().onClick.AddListener(Handler(target, name));
         return image;
     }
@@ -52,9 +52,9 @@ static class Build
         return (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, method);
     }
 
-    public static Text Txt(string name, GameObject parent, string text = "", float x = 0, float y = 0)
+    public static Text Txt(string name, GameObject parent, string text = "")
     {
-        var t = Ui(name, parent, x, y).AddComponent<Text>();
+        var t = Ui(name, parent).AddComponent<Text>();
         t.text = text;
         return t;
     }

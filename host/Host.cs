@@ -34,21 +34,31 @@ public static class Host
         Engine.RegisterLevel(2, Results.Build);
         Engine.QuitRequested = false;
         Time.timeScale = 1f;
-        Engine.Load(0);
-        Engine.Log("level 0 loaded");
-        Frame();
+        Loads(() => Engine.Load(0));
     }
 
     /// <summary>One frame of 0.02 s; a level loaded at its end is started with a frame of its own.</summary>
-    static void Frame()
+    static void Frame() { Loads(Engine.Frame); }
+
+    /// <summary>Runs step; a level that it loads is logged and started with a frame of its own.</summary>
+    static bool Loads(Action step)
     {
         int loads = Engine.LevelLoads;
-        Engine.Frame();
-        if (Engine.LevelLoads != loads)
-        {
-            Engine.Log("level " + Engine.Level + " loaded");
-            Frame();
-        }
+        step();
+        if (Engine.LevelLoads == loads) return false;
+        Engine.Log("level " + Engine.Level + " loaded");
+        Frame();
+        return true;
+    }
+
+    /// <summary>
+    /// The event system's turn at the end of a frame: the handler runs, a level it asks for loads
+    /// before the old level runs again, and one frame follows.
+    /// </summary>
+    static void Event(UnityAction handler)
+    {
+        Guard(handler);
+        if (!Loads(Engine.LoadPending)) Frame();
     }
 
     public static void Hover(GameObject go, UnityAction enter, UnityAction exit)
@@ -68,25 +78,26 @@ public static class Host
                 var target = Active(arg);
                 var button = target == null ? null : target.GetComponent<Button>();
                 if (button == null || !button.enabled) Engine.Log(arg + " is not clickable");
-                else { Guard(button.onClick.Invoke); Frame(); }
+                else Event(button.onClick.Invoke);
                 break;
             case "enter":
             case "exit":
                 var hovered = Active(arg);
                 if (hovered == null || !s_Hovers.ContainsKey(hovered)) Engine.Log(arg + " has no pointer handlers");
-                else { Guard(s_Hovers[hovered][words[0] == "enter" ? 0 : 1]); Frame(); }
+                else Event(s_Hovers[hovered][words[0] == "enter" ? 0 : 1]);
                 break;
             case "axis":
-                var parts = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                Input.SetAxis(parts[0], float.Parse(parts[1], CultureInfo.InvariantCulture));
+                var parts = (arg ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length == 2 && Number(parts[1], out float value)) Input.SetAxis(parts[0], value);
+                else Engine.Log("bad value: " + line);
                 break;
             case "press":
             case "release":
                 Input.SetButton(arg, words[0] == "press");
                 break;
             case "wait":
-                int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / 0.02f);
-                for (int i = 0; i < frames && !Engine.QuitRequested; i++) Frame();
+                if (!Number(arg, out float seconds)) Engine.Log("bad value: " + line);
+                for (int i = 0; i < (int)Math.Round(seconds / 0.02f) && !Engine.QuitRequested; i++) Frame();
                 break;
             case "show":
                 Show(arg);
@@ -96,6 +107,8 @@ public static class Host
                 break;
         }
     }
+
+    static bool Number(string text, out float value) { return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value); }
 
     static void Guard(UnityAction action)
     {

@@ -52,7 +52,8 @@ static class Match
         var stages = manager.AddComponent<LevelMoveing>();
         stages.machine = Sound("MachineSound", manager);
         stages.BGM = Sound("BGM", manager);
-        stages.movingObject = new[] { Obj("Platform1", null, -30, 0, 30), Obj("Platform2", null, 30, 0, 30), Obj("Platform3", null, -30, 0, -30), Obj("Platform4", null, 30, 0, -30) };
+        stages.movingObject = new[] { Obj("Platform1", null, -30, 0, 30), Obj("Platform2", null, 30, 0, 30),
+            Obj("Platform3", null, -30, 0, -30), Obj("Platform4", null, 30, 0, -30) };
         stages.targetDown = Obj("PlatformDown", null, 0, -3, 0).transform;
         stages.targetUp = Obj("PlatformUp", null, 0, 3, 0).transform;
         stages.speed = 1;
@@ -135,10 +136,12 @@ static class Match
         return blast;
     }
 
-    static GameObject Bullet(string name, float speed, float damage, bool explode)
+    /// <summary>A projectile that flies straight, or homes in on the nearest other car.</summary>
+    static GameObject Bullet(string name, float speed, float damage, bool explode, bool homing = false)
     {
         var bullet = Timed(Prefab(name), 3);
-        bullet.AddComponent<BulletMove>().MoveSpeed = speed;
+        if (homing) bullet.AddComponent<BulletTrackingMove>().MoveSpeed = speed;
+        else bullet.AddComponent<BulletMove>().MoveSpeed = speed;
         var hit = bullet.AddComponent<BulletHitObject>();
         hit.damage = damage;
         hit.isItExplodeBullet = explode;
@@ -178,47 +181,81 @@ static class Match
         var flash = Timed(Prefab("MuzzleFlash"), 0.2f);
 
         var single = Weapon("SingleShot", gunMount, true).AddComponent<ShootingSingleShot>();
-        single.player = car; single.bullet = bullet; single.shootPos = Muzzle(single.gameObject);
-        single.cooldownTime = 0.3f; single.recoil = 0.05f; single.isUnlimitedAmmo = true;
+        single.player = car;
+        single.bullet = bullet;
+        single.shootPos = Muzzle(single.gameObject);
+        single.cooldownTime = 0.3f;
+        single.recoil = 0.05f;
+        single.isUnlimitedAmmo = true;
         single.Aud_Shoot = Sound("ShootSound", single.gameObject);
 
         var auto = Weapon("Auto", gunMount).AddComponent<ShootingAuto>();
-        auto.player = car; auto.bullet = bullet; auto.shootPos = Muzzle(auto.gameObject);
-        auto.cooldownTime = 0.1f; auto.recoil = 0.1f; auto.AmmoMax = 30;
+        auto.player = car;
+        auto.bullet = bullet;
+        auto.shootPos = Muzzle(auto.gameObject);
+        auto.cooldownTime = 0.1f;
+        auto.recoil = 0.1f;
+        auto.AmmoMax = 30;
 
         var shotgun = Weapon("Shotgun", gunMount).AddComponent<ShootingShotgun>();
-        shotgun.player = car; shotgun.bullet = bullet; shotgun.shootPos = Muzzle(shotgun.gameObject); shotgun.shootFEX = flash;
-        shotgun.bulletQuantity = 5; shotgun.range = 10; shotgun.cooldownTime = 0.8f; shotgun.recoil = 0.1f; shotgun.AmmoMax = 8;
+        shotgun.player = car;
+        shotgun.bullet = bullet;
+        shotgun.shootPos = Muzzle(shotgun.gameObject);
+        shotgun.shootFEX = flash;
+        shotgun.bulletQuantity = 5;
+        shotgun.range = 10;
+        shotgun.cooldownTime = 0.8f;
+        shotgun.recoil = 0.1f;
+        shotgun.AmmoMax = 8;
         shotgun.Aud_Shoot = Sound("ShootSound", shotgun.gameObject);
 
         var minigunObject = Weapon("MiniGun", gunMount);
         var spin = minigunObject.AddComponent<MiniGunRotate>();
         minigunObject.AddComponent<AudioSource>();
-        spin.player = car; spin.barrel = Obj("Barrel", minigunObject); spin.speed = 720; spin.rotateTime = 1;
+        spin.player = car;
+        spin.barrel = Obj("Barrel", minigunObject);
+        spin.speed = 720;
+        spin.rotateTime = 1;
         var minigun = minigunObject.AddComponent<ShootingMiniGun>();
-        minigun.player = car; minigun.bullet = bullet; minigun.shootPos = Muzzle(minigunObject); minigun.shootFEX = flash;
-        minigun.MaxCooldownTime = 0.2f; minigun.MinCooldownTime = 0.05f; minigun.recoil = 0.1f; minigun.AmmoMax = 100; minigun.rotateTime = 1;
+        minigun.player = car;
+        minigun.bullet = bullet;
+        minigun.shootPos = Muzzle(minigunObject);
+        minigun.shootFEX = flash;
+        minigun.MaxCooldownTime = 0.2f;
+        minigun.MinCooldownTime = 0.05f;
+        minigun.recoil = 0.1f;
+        minigun.AmmoMax = 100;
+        minigun.rotateTime = 1;
         minigun.Aud_Shoot = Sound("ShootSound", minigunObject);
 
-        var missile = Bullet("Missile", 25, 0, true);
-        missile.AddComponent<BulletTrackingMove>().MoveSpeed = 25;
+        var missile = Bullet("Missile", 25, 0, true, true);
         var launcher = Weapon("Missiles", rocketMount).AddComponent<ShootingMissilelaunchers>();
-        launcher.player = car; launcher.bullet = missile;
+        launcher.player = car;
+        launcher.bullet = missile;
         launcher.shootPos1 = Obj("Muzzle1", launcher.gameObject, -0.5f, 0, 1).transform;
         launcher.shootPos2 = Obj("Muzzle2", launcher.gameObject, 0.5f, 0, 1).transform;
-        launcher.cooldownTime = 0.5f; launcher.AmmoMax = 6;
+        launcher.cooldownTime = 0.5f;
+        launcher.AmmoMax = 6;
         launcher.Aud_Shoot = Sound("ShootSound", launcher.gameObject);
         var turret = launcher.gameObject.AddComponent<ShriekerRotate>();
-        turret.player = car; turret.barrel = Obj("Turret", launcher.gameObject);
+        turret.player = car;
+        turret.barrel = Obj("Turret", launcher.gameObject);
 
         var grenade = Timed(Prefab("Grenade"), 10);
         var fuse = grenade.AddComponent<Grenade>();
-        fuse.hitEffect = s_Explosion; fuse.timer = 3; fuse.DisTime = 0.5f; fuse.MinDis = 0.2f;
+        fuse.hitEffect = s_Explosion;
+        fuse.timer = 3;
+        fuse.DisTime = 0.5f;
+        fuse.MinDis = 0.2f;
         grenade.AddComponent<GrenadeMove>().thrust = 500;
         grenade.AddComponent<Rigidbody>().drag = 1;
         Box(grenade, 0.4f, 0.4f, 0.4f, true);
         var twin = Weapon("TwinBrownies", rocketMount).AddComponent<ShootingTwinBrownies>();
-        twin.player = car; twin.bullet = grenade; twin.shootFEX = flash; twin.cooldownTime = 1; twin.recoil = 0.05f;
+        twin.player = car;
+        twin.bullet = grenade;
+        twin.shootFEX = flash;
+        twin.cooldownTime = 1;
+        twin.recoil = 0.05f;
         twin.shootPos1 = Obj("Muzzle1", twin.gameObject, -0.5f, 0, 1);
         twin.shootPos2 = Obj("Muzzle2", twin.gameObject, 0.5f, 0, 1);
         twin.Aud_Shoot = Sound("ShootSound", twin.gameObject);
@@ -270,9 +307,13 @@ static class Match
         var wall = Obj("Wall", null, 0, 1.5f, -45);
         wall.tag = "Environment";
         Box(wall, 40, 3, 1);
-        var edge = Obj("DestroyBoard", null, 0, 1, 70);
-        edge.tag = "destroyBoard";
-        Box(edge, 200, 4, 18, true);
+        // The ground spans -60 to 60 on x and z; a board beyond each edge catches a car that leaves.
+        foreach (var (x, z) in new[] { (0, 70), (0, -70), (70, 0), (-70, 0) })
+        {
+            var edge = Obj("DestroyBoard", null, x, 1, z);
+            edge.tag = "destroyBoard";
+            Box(edge, x == 0 ? 200 : 18, 4, x == 0 ? 18 : 200, true);
+        }
     }
 
     static void Items()
@@ -283,7 +324,12 @@ static class Match
             Obj("ItemSpot4", places, 0, 0.5f, 8), Obj("ItemSpot5", places, -8, 0.5f, -8), Obj("ItemSpot6", places, 8, 0.5f, -8) };
         var script = places.AddComponent<PlaceItems>();
         script.m_ItemPlaces = spots.Select(s => s.transform).ToArray();
-        GameObject Money(string name, int amount) { var m = Item(name, "Money", 1); m.AddComponent<ItemMoney>().money = amount; return m; }
+        GameObject Money(string name, int amount)
+        {
+            var m = Item(name, "Money", 1);
+            m.AddComponent<ItemMoney>().money = amount;
+            return m;
+        }
         GameObject Gun(string name, int weapon, int price, int level)
         {
             var w = Item(name, "Wapon", level);
@@ -324,12 +370,17 @@ static class Match
         var bullet = Bullet("TowerBullet", 30, 10, false);
         var gunTower = Obj("GunTower", null, 0, 0, -30);
         var gun = gunTower.AddComponent<GunTower>();
-        gun.bullet = bullet; gun.shootPoint = Obj("ShootPoint", gunTower, 0, 0.5f, 0).transform;
-        gun.cooldownTime = 2; gun.shootRange = 20; gun.Aud_shoot = Sound("ShootSound", gunTower);
+        gun.bullet = bullet;
+        gun.shootPoint = Obj("ShootPoint", gunTower, 0, 0.5f, 0).transform;
+        gun.cooldownTime = 2;
+        gun.shootRange = 20;
+        gun.Aud_shoot = Sound("ShootSound", gunTower);
 
         var towerObject = Obj("Tower", null, 40, 0, 0);
         var tower = towerObject.AddComponent<Tower>();
-        tower.bullet = bullet; tower.shootingPosition = Obj("ShootPoint", towerObject, 0, 0.5f, 0).transform; tower.attackCooldownTime = 1.5f;
+        tower.bullet = bullet;
+        tower.shootingPosition = Obj("ShootPoint", towerObject, 0, 0.5f, 0).transform;
+        tower.attackCooldownTime = 1.5f;
         Box(towerObject, 12, 4, 12, true);
 
         var missiles = Obj("GreatMissileManager", null, -40, 0, 0);
@@ -337,19 +388,30 @@ static class Match
         Box(missiles, 12, 4, 12, true);
         var great = Prefab("GreatMissile");
         var greatMissile = great.AddComponent<GreatMissile>();
-        greatMissile.moveSpeed = 2; greatMissile.flySpeed = 20; greatMissile.stopTime = 1; greatMissile.stopPoint = 2; greatMissile.startUpPoint = 40;
-        greatMissile.hitEffect = s_Explosion; greatMissile.Aud_shoot = great.AddComponent<AudioSource>();
+        greatMissile.moveSpeed = 2;
+        greatMissile.flySpeed = 20;
+        greatMissile.stopTime = 1;
+        greatMissile.stopPoint = 2;
+        greatMissile.startUpPoint = 40;
+        greatMissile.hitEffect = s_Explosion;
+        greatMissile.Aud_shoot = great.AddComponent<AudioSource>();
         Box(great, 1, 3, 1, true);
         var small = Bullet("SmallMissile", 40, 0, true);
         small.AddComponent<RotatingMissile>().speed = 360;
         var crosshair = Timed(Prefab("MissileCrosshair"), 5);
         var aim = crosshair.AddComponent<MoveingMissileCrosshair>();
-        aim.MoveSpeed = 3;
+        // Crosshairs set out from the arena's centre, and the small missiles fall on them from
+        // above it about 4 s later, so they must cover the 46 units to the far side of the silo
+        // by then.
+        aim.MoveSpeed = 12;
         aim.SmallMissile = small;
-        manager.GreatMissile = great; manager.MoveingMissileCrosshair = crosshair; manager.SmallMissile = small;
+        manager.GreatMissile = great;
+        manager.MoveingMissileCrosshair = crosshair;
+        manager.SmallMissile = small;
         manager.ShootGreatMissilePos = Obj("Hole", missiles, 0, -3, 0).transform;
         manager.ShootSmallMissilePos = manager.ShootGreatMissilePos;
-        manager.shootRange = 30; manager.CoolingTime = 10;
+        manager.shootRange = 30;
+        manager.CoolingTime = 10;
         manager.MissileHole = Obj("MissileHole", missiles).AddComponent<Animator>();
         manager.Aud_LockOn = Sound("LockOnSound", missiles);
         manager.Aud_Door = Sound("DoorSound", missiles);
@@ -365,19 +427,23 @@ static class Match
         dynamite.AddComponent<DynamiteHitObject>();
         dynamite.AddComponent<ExplodeObjectByTime>().timer = 120;
         var charge = dynamite.AddComponent<BulletHitObject>();
-        charge.hitEffect = s_Explosion; charge.isItExplodeBullet = true;
+        charge.hitEffect = s_Explosion;
+        charge.isItExplodeBullet = true;
         Box(dynamite, 1, 1, 1, true);
 
         var mine = Obj("Mine", null, -20, 0, -20);
         var mines = mine.AddComponent<Mines>();
-        mines.hitEffect = s_Explosion; mines.damage = 30;
+        mines.hitEffect = s_Explosion;
+        mines.damage = 30;
         Box(mine, 1, 1, 1, true, 0.5f);
 
         var blades = Obj("Blades", null, -20, 0, 20);
         blades.AddComponent<RotateObject>().speed = 90;
         var blade = Obj("Blade", blades, 3, 0, 0);
         var melee = blade.AddComponent<MeleeWeapon>();
-        melee.hitEffect = s_Effect; melee.damage = 15; melee.cooldownTime = 1;
+        melee.hitEffect = s_Effect;
+        melee.damage = 15;
+        melee.cooldownTime = 1;
         Box(blade, 4, 1, 1, true, 0.5f);
 
         var jump = Obj("JumpPad", null, 20, 0, 20);

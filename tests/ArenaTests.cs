@@ -22,7 +22,8 @@ public class ArenaTests
         Assert.Null(tower.player[1]);
         Assert.Equal("Open", Get<Animator>("DoorA").state);
         Assert.True(Get<DoorSwitch>("DoorB").isOpen);
-        Car(2).transform.position = new Vector3(-40, 0, 0);
+        Car(2).transform.position = new Vector3(-36, 0, 3);
+        Health(2).playerHP = 100;
         Do("wait 0.04");
         Assert.Equal("Open", Get<Animator>("MissileHole").state);
         Assert.NotNull(GameObject.Find("GreatMissile(Clone)"));
@@ -35,6 +36,8 @@ public class ArenaTests
         var blade = Find("Blade").transform.position;
         Do("wait 0.1");
         Assert.NotEqual(blade, Find("Blade").transform.position);
+        Do("wait 10");
+        Assert.True(Health(2).playerHP < 100);
     }
 
     [Fact]
@@ -145,5 +148,6 @@ public class ArenaTests
         Assert.Equal(0, Engine.Level);
         Assert.Empty(GameManager.players);
         Assert.Equal(1, Time.timeScale);
+        Assert.DoesNotContain(Log, line => line.Contains("Exception"));
     }
 }

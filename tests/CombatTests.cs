@@ -56,7 +56,7 @@ public class CombatTests
         Ahead(1, 2, 8);
         Fire(1);
         Do("wait 5.5");
-        Car(2).transform.position = Find("DestroyBoard").transform.position;
+        Car(2).transform.position = new Vector3(-62, 0, 0);
         Do("wait 0.04");
         Assert.Equal(1, Score().playerBeenKills[1]);
         Health(1).playerHP = 1;
@@ -108,8 +108,15 @@ public class CombatTests
         car.transform.position = Find("FirstAidKit(Clone)").transform.position;
         Do("wait 0.1");
         Assert.Equal(100, car.GetComponent<PlayerHealth>().playerHP);
+        var bodyShop = Find("CarItem(Clone)");
+        car.transform.position = bodyShop.transform.position;
+        Do("wait 0.3");
+        Assert.True(bodyShop != null);
+        Assert.Equal(1, car.GetComponent<CarGetBody>().m_CarMumber);
         money.AddMoney(100);
-        car.transform.position = Find("CarItem(Clone)").transform.position;
+        car.transform.position = new Vector3(30, 0, 30);
+        Do("wait 0.04");
+        car.transform.position = bodyShop.transform.position;
         Do("wait 0.1");
         Assert.Equal(0, money.money);
         Assert.Equal(2, car.GetComponent<CarGetBody>().m_CarMumber);

@@ -87,5 +87,9 @@ public class MatchTests
         Fire(1);
         Do("wait 0.02");
         Assert.Same(Car(2), Get<BulletTrackingMove>("Missile(Clone)").target);
+        var missile = Find("Missile(Clone)").transform;
+        var start = missile.position;
+        Do("wait 0.1");
+        Assert.True(Vector3.Distance(start, missile.position) < 1);
     }
 }

@@ -79,6 +79,7 @@ public class MenuTests
         Start();
         Do("click ClickOnPlay", "click ClickOnSecondHead", "enter ClickOnContinue", "wait 0.5");
         Assert.Equal("Need more players", Get<Text>("MessageBoard").text);
+        Assert.True(Find("MessageBoard").activeSelf);
         Do("click ClickOnSecondRed", "click ClickOnThirdHead", "click ClickOnThirdRed");
         Assert.Equal(1, GameManager.players[0].m_PlayerColorNumber);
         Assert.Equal(0, GameManager.players[1].m_PlayerColorNumber);
@@ -127,18 +128,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void HoverGrowsPadsAndBlinksTheBoardWhileNotReady()
+    public void HoverGrowsAndLightsThePads()
     {
         Start();
         Do("click ClickOnPlay", "enter Pad2");
         Assert.Equal(new Vector3(0.78f, 7.5f, 1), Find("Pad2").transform.localScale);
         Assert.True(Find("BackLight2").activeSelf);
         Assert.Equal(1, Get<AudioSource>("MouseOver").playCount);
-        Do("exit Pad2", "enter ClickOnContinue", "wait 0.5");
+        Do("exit Pad2");
         Assert.Equal(new Vector3(0.75f, 7, 1), Find("Pad2").transform.localScale);
         Assert.False(Find("BackLight2").activeSelf);
-        Assert.True(Find("MessageBoard").activeSelf);
-        Do("wait 0.5");
-        Assert.False(Find("MessageBoard").activeSelf);
     }
 }

@@ -6,12 +6,15 @@ using static Play;
 public class ResultsTests
 {
     /// <summary>Players as the menu fills them, with the round's tallies, then the results level.</summary>
-    static void Results(int kills1, int deaths1, int kills2, int deaths2)
+    static void Results()
     {
         TwoReadyPlayers();
         var p = GameManager.players;
-        p[0].m_PlayerKill = kills1; p[0].m_PlayerBeenKill = deaths1; p[0].GetScore();
-        p[1].m_PlayerKill = kills2; p[1].m_PlayerBeenKill = deaths2; p[1].GetScore();
+        p[0].m_PlayerKill = 1;
+        p[0].GetScore();
+        p[1].m_PlayerKill = 3;
+        p[1].m_PlayerBeenKill = 2;
+        p[1].GetScore();
         Application.LoadLevel(2);
         Do("wait 0.02");
     }
@@ -19,7 +22,7 @@ public class ResultsTests
     [Fact]
     public void RankingSortsByScoreWithKillsDeathsAndHeads()
     {
-        Results(1, 0, 3, 2);
+        Results();
         GameManager.isOpenMX = false;
         Do("wait 0.02");
         Assert.Equal(2, Engine.Level);
@@ -34,18 +37,18 @@ public class ResultsTests
     [Fact]
     public void ButtonsQuitReturnToTheMenuOrPlayAgain()
     {
-        Results(1, 0, 3, 2);
+        Results();
         var winner = GameManager.players[0];
         Do("click ClickOnPlayAgain");
         Assert.Equal(1, Engine.Level);
         Assert.Same(winner, GameManager.players[1]);
         Assert.Equal(0, winner.m_PlayerKill);
         Assert.Equal(3, winner.m_PlayerColorNumber);
-        Results(1, 0, 3, 2);
+        Results();
         Do("click ClickOnTurnToMAinPage");
         Assert.Equal(0, Engine.Level);
         Assert.Empty(GameManager.players);
-        Results(1, 0, 3, 2);
+        Results();
         Do("click ClickOnQuit");
         Assert.True(Engine.QuitRequested);
     }

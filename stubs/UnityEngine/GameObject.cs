@@ -25,8 +25,6 @@ namespace UnityEngine
             transform.gameObject = this;
             this.components.Add(transform);
             Engine.objects.Add(this);
-            foreach (var type in components)
-                if (type != typeof(RectTransform) && type != typeof(Transform)) AddComponent(type);
         }
 
         public GameObject gameObject { get { return this; } }
@@ -45,11 +43,9 @@ namespace UnityEngine
             if (value && !was) Engine.AwakeTree(this);
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            var c = (Component)Activator.CreateInstance(type);
+            var c = Activator.CreateInstance<T>();
             c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour mb) Engine.Awake(mb);
@@ -92,12 +88,11 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return m_GameObject; } internal set { m_GameObject = value; } }
         public Transform transform { get { return gameObject.transform; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public override string name { get { return gameObject.name; } }
+        public string tag { get { return gameObject.tag; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
 

@@ -91,8 +91,5 @@ namespace UnityEngine
         }
     }
 
-    public struct LayerMask
-    {
-        public int value;
-    }
+    public struct LayerMask { }
 }

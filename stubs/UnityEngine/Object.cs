@@ -11,7 +11,7 @@ namespace UnityEngine
         [NonSerialized] internal bool destroyed;
         string m_Name;
 
-        public virtual string name { get { return m_Name; } set { m_Name = value; } }
+        public virtual string name { get { return m_Name; } internal set { m_Name = value; } }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
@@ -23,13 +23,6 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         /// <summary>Clones the object with its children and components; references into the clone are pointed at it.</summary>
-        public static GameObject Instantiate(GameObject original)
-        {
-            var clone = Clone(original);
-            Engine.AwakeTree(clone);
-            return clone;
-        }
-
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             var clone = Clone(original);

@@ -28,7 +28,6 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float mass = 1f;
         public float drag;
         public float angularDrag = 0.05f;
         public Vector3 velocity;
@@ -38,17 +37,15 @@ namespace UnityEngine
 
         public void MovePosition(Vector3 position) { this.position = position; }
         public void MoveRotation(Quaternion rotation) { this.rotation = rotation; }
-        /// <summary>A force over one fixed step: velocity grows by force / mass × step.</summary>
-        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+        /// <summary>A force over one fixed step on a body of mass 1: velocity grows by force × step.</summary>
+        public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -121,7 +118,7 @@ namespace UnityEngine
                 {
                     best = t;
                     found = true;
-                    hitInfo = new RaycastHit { collider = c, point = origin + direction * t, normal = normal, distance = t };
+                    hitInfo = new RaycastHit { collider = c, normal = normal };
                 }
             }
             return found;
