@@ -97,7 +97,8 @@ public static class Host
                 break;
             case "wait":
                 if (!Number(arg, out float seconds)) Engine.Log("bad value: " + line);
-                for (int i = 0; i < (int)Math.Round(seconds / 0.02f) && !Engine.QuitRequested; i++) Frame();
+                int frames = (int)Math.Round(seconds / Time.fixedDeltaTime);
+                for (int i = 0; i < frames && !Engine.QuitRequested; i++) Frame();
                 break;
             case "show":
                 Show(arg);
