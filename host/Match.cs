@@ -250,6 +250,7 @@ static class Match
         grenade.AddComponent<GrenadeMove>().thrust = 500;
         grenade.AddComponent<Rigidbody>().drag = 1;
         Box(grenade, 0.4f, 0.4f, 0.4f, true);
+        Box(grenade, 0.4f, 0.4f, 0.4f);
         var twin = Weapon("TwinBrownies", rocketMount).AddComponent<ShootingTwinBrownies>();
         twin.player = car;
         twin.bullet = grenade;

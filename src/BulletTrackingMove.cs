@@ -44,6 +44,8 @@ public class BulletTrackingMove : MonoBehaviour
         // it.
         MoveSpeed = Mathf.Lerp(MoveSpeed, maxmoveSpeed, 0.05f);
             transform.Translate(Vector3.forward * Time.deltaTime * MoveSpeed);
+            // With no other player to aim at, the missile flies straight on.
+            if (target == null) return;
             // Turn rate rises by 8 per second and stops growing once it passes 7, so steering
             // tightens over about a second.
             if (tackingspeed < 7f)
@@ -67,6 +69,8 @@ public class BulletTrackingMove : MonoBehaviour
         Player2 = GameObject.FindWithTag("Player2");
         Player3 = GameObject.FindWithTag("Player3");
         Player4 = GameObject.FindWithTag("Player4");
+        // A missing player stays infinitely far, so it is never picked as the nearest.
+        dist1 = dist2 = dist3 = dist4 = Mathf.Infinity;
 
        if(Player1 != null)
        {

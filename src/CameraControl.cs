@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// child orthographic camera.
 /// </summary>
 public class CameraControl : MonoBehaviour {
-	float m_ZoomSpeed=100f;
+	float m_ZoomSpeed=0f;
 	float m_LimitDis=-25f;
 	Camera m_Camera;
 	public float m_DampTime=0.2f;
@@ -123,10 +123,12 @@ public class CameraControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Snaps to the framed position with no damping, so a new round does not start with a glide.
+	/// Snaps to the framed position and size with no damping, so a new round does not start with a
+	/// glide.
 	/// </summary>
 	public void SetStartPositionAndSize(){
 		FindAveragePosition ();
 		transform.position = m_DesiredPosition;
+		m_Camera.orthographicSize = FindRequireSize ();
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Pushes up anything tagged exactly "Player" that enters the trigger.
+/// Pushes up any car (tagged Player1 to Player4) that enters the trigger.
 /// </summary>
 public class ExplosionPhysicsForceUp : MonoBehaviour {
 
@@ -20,7 +20,7 @@ public class ExplosionPhysicsForceUp : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "Player" )
+        if (other.tag == "Player1" || other.tag == "Player2" || other.tag == "Player3" || other.tag == "Player4")
         {
             // Velocity is zeroed first, so every launch starts from the same speed whatever the
             // body was doing.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Damages anything tagged "Player" that stays in contact, at most once per cooldown.
+/// Damages any car (tagged Player1 to Player4) that stays in contact, at most once per cooldown.
 /// </summary>
 public class MeleeWeapon : MonoBehaviour {
     public GameObject hitEffect;
@@ -25,14 +25,14 @@ public class MeleeWeapon : MonoBehaviour {
 
     void HitObject()
     {
-        // The damage is sent by message, so no owner is passed along with it.
-        hit.SendMessage("takeDamage", damage);
+        // Owner 0 is no player, so no one is credited with the kill.
+        hit.GetComponent<PlayerHealth>().takeDamage(damage, 0);
         Instantiate(hitEffect, transform.position, Quaternion.identity);
     }
 
     void OnTriggerStay(Collider other)
     {
-        if(other.tag=="Player"&& cooldownTimer <= 0)
+        if((other.tag == "Player1" || other.tag == "Player2" || other.tag == "Player3" || other.tag == "Player4")&& cooldownTimer <= 0)
         {
             hit = other.gameObject;
             HitObject();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A mine that damages the first "Player" to enter it and then removes itself.
+/// A mine that damages the first car (tagged Player1 to Player4) to enter it and then removes itself.
 /// </summary>
 public class Mines : MonoBehaviour {
 
@@ -20,9 +20,9 @@ public class Mines : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "Player")
+        if (other.tag == "Player1" || other.tag == "Player2" || other.tag == "Player3" || other.tag == "Player4")
         {
-            other.SendMessage("takeDamage", damage);
+            other.gameObject.GetComponent<PlayerHealth>().takeDamage(damage, 0);
             this.Explode();
         }
       

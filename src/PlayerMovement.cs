@@ -26,6 +26,8 @@ public class PlayerMovement : MonoBehaviour
     private float m_RealMaxSpeed;
     private float m_MaxTurnSpeed;
     private float m_CurrentMaxTurnSpeed;
+    private float m_Drag;
+    private float m_AngularDrag;
     public AudioSource m_CarMoveSound;
 
 
@@ -42,6 +44,9 @@ public class PlayerMovement : MonoBehaviour
         // CheckIsGround restores.
         m_realMaxspeed = m_MaxSpeed = m_MoveSpeed;
         m_MaxTurnSpeed = m_TurnSpeed;
+        // The drags set in the Inspector, which the car gets back when it is on the track again.
+        m_Drag = m_Rigidbody.drag;
+        m_AngularDrag = m_Rigidbody.angularDrag;
         // Axis names take the player number as a suffix, so player 2 reads "Vertical2" and
         // "VerticalJoy2"; each must exist in the Input Manager.
         m_MoveAxisName = "Vertical" + m_PlayerNumber;
@@ -226,8 +231,8 @@ public class PlayerMovement : MonoBehaviour
 
         RaycastHit hit5;
         Vector3 Diretion5 = new Vector3(0,0.3f,0);
-        // The downward ray decides control: upward-facing ground within 10 units restores the cap,
-        // while anything else or nothing limits speed to 5 and removes control.
+        // The downward ray decides control: upward-facing ground within 10 units restores the cap
+        // and the drags, while anything else or nothing limits speed to 5 and removes control.
         if (Physics.Raycast(transform.position + Diretion5, -transform.up, out hit5, 10))
         {
             GameObject go = hit5.collider.gameObject;
@@ -235,6 +240,8 @@ public class PlayerMovement : MonoBehaviour
                 if(hit5.normal.y > 0){
                     m_MaxSpeed = m_realMaxspeed;
                     m_Controlable = true;
+                    m_Rigidbody.drag = m_Drag;
+                    m_Rigidbody.angularDrag = m_AngularDrag;
                 }else{
                     m_Controlable = false;
                 }
@@ -255,7 +262,7 @@ public class PlayerMovement : MonoBehaviour
         // Height is forced to zero and roll to 360, which puts the car upright on the ground
         // plane.
         transform.position = new Vector3(transform.localPosition.x,0,transform.localPosition.z);
-        transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x,transform.localRotation.y,360));
+        transform.localRotation = Quaternion.Euler(new Vector3(transform.localEulerAngles.x,transform.localEulerAngles.y,360));
     }
 
     /// <summary>

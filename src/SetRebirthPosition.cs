@@ -19,6 +19,8 @@ public class SetRebirthPosition : MonoBehaviour {
 	public Transform[] RebirthPosition3;
 	public Transform[] RebirthPosition4;
 
+  float timing = 2;
+
 	// Use this for initialization
 	void Start () {
 
@@ -33,9 +35,7 @@ public class SetRebirthPosition : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-    // timing is a fresh local set to 2 on every frame, so one frame's deltaTime never brings it to
-    // zero and this branch never runs.
-    float timing = 2;
+    // Every 2 s each player gets a new random respawn point, until the first stage fixes them.
     timing -= Time.deltaTime;
     if(timing<=0)
     {
@@ -65,6 +65,8 @@ public class SetRebirthPosition : MonoBehaviour {
   /// </summary>
   public void setRebirthPosition2()
   {
+    // The stages' points hold from here on, so the early random ones stop.
+    enabled = false;
     if(player1 != null)
     player1.GetComponent<PlayerHealth>().setRebirthPosition(RebirthPosition2[0]);
     if(player2 != null)

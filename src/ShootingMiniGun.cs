@@ -73,8 +73,8 @@ public class ShootingMiniGun : MonoBehaviour {
             }       
         }
 
-        // Only the keyboard button's release resets the fire rate.
-        if (Input.GetButtonUp(m_ShootButtonName))
+        // Releasing either button resets the fire rate.
+        if (Input.GetButtonUp(m_ShootButtonName)||Input.GetButtonUp(m_ShootButtonNameJoy))
         {
             cooldownTime = MaxCooldownTime;
         }

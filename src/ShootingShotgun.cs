@@ -47,7 +47,7 @@ public class ShootingShotgun : MonoBehaviour {
                 {
                     if (isUnlimitedAmmo)
                     { //如果枪械无限弹药
-                        Aud_Shoot.Play();
+                        if (GameManager.isOpenFX) Aud_Shoot.Play();
                         for (int i = 0; i < bulletQuantity; i++)
                         {
                             Shoot();
@@ -57,7 +57,7 @@ public class ShootingShotgun : MonoBehaviour {
                     {
                         if (Ammo > 0)//如果枪械还有弹药
                         {
-                            Aud_Shoot.Play();
+                            if (GameManager.isOpenFX) Aud_Shoot.Play();
                             for (int i = 0; i < bulletQuantity; i++)
                             {
                                 Shoot();

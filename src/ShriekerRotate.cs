@@ -26,6 +26,8 @@ public class ShriekerRotate : MonoBehaviour {
         Player2 = GameObject.FindWithTag("Player2");
         Player3 = GameObject.FindWithTag("Player3");
         Player4 = GameObject.FindWithTag("Player4");
+        // A missing player stays infinitely far, so it is never picked as the nearest.
+        dist1 = dist2 = dist3 = dist4 = Mathf.Infinity;
 	}
 	
 	// Update is called once per frame
@@ -165,7 +167,8 @@ public class ShriekerRotate : MonoBehaviour {
             }
         }
         // Aims one unit above the target's origin. target stays null if no branch set it, such as
-        // when only one player exists.
+        // when only one player exists, and the barrel is then left as it is.
+        if (target != null)
         barrel.transform.LookAt(target.transform.position+new Vector3(0,1,0));
 	}
 

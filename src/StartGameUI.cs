@@ -653,7 +653,7 @@ public class StartGameUI : MonoBehaviour
     /// Moves one player head from its offset start back to the panel origin while growing it back
     /// to full size. Called every frame while that player's m_DoHeadAnimation flag is set.
     /// </summary>
-    void PlayerHeadAnimation(GameObject head ,float m_HeadMoveSpeed,bool isDoAnimation)//人物出现的动画
+    void PlayerHeadAnimation(GameObject head ,float m_HeadMoveSpeed,ref bool isDoAnimation)//人物出现的动画
     {
         RectTransform rect = head.GetComponent<RectTransform>();
         // The head flies only while it is left of and above the origin. The else branch snaps it
@@ -696,7 +696,7 @@ public class StartGameUI : MonoBehaviour
         {
             if (m_DoHeadAnimation[i])
             {
-                PlayerHeadAnimation(m_PlayerHeads[i].gameObject , m_HeadMoveSpeed[i],m_DoHeadAnimation[i]);
+                PlayerHeadAnimation(m_PlayerHeads[i].gameObject , m_HeadMoveSpeed[i],ref m_DoHeadAnimation[i]);
             }
         }
     }
@@ -864,8 +864,9 @@ public class StartGameUI : MonoBehaviour
     //将玩家数据排序一下
     void SortPalyer()
     {
-        // Orders the players ascending by m_PlayerUINumber with pairwise swaps. Only entries that
-        // get swapped have m_PlayerNumber rewritten to their new 0-based index.
+        // Orders the players ascending by m_PlayerUINumber with pairwise swaps. Entries that get
+        // swapped have m_PlayerNumber rewritten to their new index plus 1; the others already hold
+        // it from joining.
         for (int i = 0; i < GameManager.players.Count; i++)
         {
             for (int j = i + 1; j < GameManager.players.Count; j++)
@@ -874,9 +875,9 @@ public class StartGameUI : MonoBehaviour
                 {
                     PlayerInfor temp = GameManager.players[i];
                     GameManager.players[i] = GameManager.players[j];
-                    GameManager.players[i].m_PlayerNumber = i;
+                    GameManager.players[i].m_PlayerNumber = i + 1;
                     GameManager.players[j]=temp;
-                    GameManager.players[j].m_PlayerNumber=j;
+                    GameManager.players[j].m_PlayerNumber=j + 1;
                 }
             }
         }

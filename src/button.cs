@@ -42,4 +42,13 @@ public class button : MonoBehaviour {
 		}
 
 	}
+
+	/// <summary>
+	/// A player leaving clears the flag; one still on the plate sets it again on its next stay.
+	/// </summary>
+	void OnTriggerExit(Collider other){
+		if (other .tag == "Player1"||other .tag =="Player2"||other .tag == "Player3"||other .tag == "Player4") {
+			isSomeOneOnIt = false;
+		}
+	}
 }

@@ -17,11 +17,26 @@ public class ArenaTests
         Do("wait 1.6");
         Assert.Same(Car(2), tower.player[1]);
         Assert.True(Health(2).playerHP < 100);
+        Car(2).transform.rotation = Quaternion.identity;
         Car(2).transform.position = new Vector3(0, 0, 30);
         Do("wait 0.04");
         Assert.Null(tower.player[1]);
         Assert.Equal("Open", Get<Animator>("DoorA").state);
         Assert.True(Get<DoorSwitch>("DoorB").isOpen);
+        Car(2).transform.position = new Vector3(0, 0, 24);
+        Do("wait 0.04");
+        Car(2).transform.position = new Vector3(0, 0, 30);
+        Do("wait 0.04");
+        Assert.False(Get<DoorSwitch>("DoorB").isOpen);
+        Health(1).playerHP = 100;
+        Car(1).transform.position = new Vector3(-20, 0, -20);
+        Do("wait 0.04");
+        Assert.True(Health(1).playerHP < 100);
+        Assert.Null(GameObject.Find("Mine"));
+        Health(1).playerHP = 100;
+        Car(1).transform.position = new Vector3(-20, 0, 20);
+        Do("wait 1");
+        Assert.True(Health(1).playerHP < 100);
         Car(2).transform.position = new Vector3(-36, 0, 3);
         Health(2).playerHP = 100;
         Do("wait 0.04");
@@ -38,6 +53,9 @@ public class ArenaTests
         Assert.NotEqual(blade, Find("Blade").transform.position);
         Do("wait 10");
         Assert.True(Health(2).playerHP < 100);
+        Car(2).transform.position = new Vector3(20, 0, 20);
+        Do("wait 0.1");
+        Assert.True(Car(2).transform.position.y > 0.5f);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -34,7 +35,7 @@ public class CombatTests
         Do("wait 0.3");
         Assert.Equal(1, Score().playerKills[0]);
         Assert.Equal(1, Score().playerBeenKills[1]);
-        Assert.Equal(new Vector3(15, 0, 15), Car(2).transform.position);
+        Assert.Contains(Car(2).transform.position, Enumerable.Range(1, 7).Select(i => Find("Spawn" + i).transform.position));
         Assert.Equal(100, Health(2).playerHP);
         Assert.False(Health(2).smoke.isPlaying);
         Assert.Equal(1, Car(2).GetComponent<CarGetBody>().m_CarMumber);

@@ -56,10 +56,12 @@ public class MatchTests
         Do("wait 0.1", "axis Horizontal1 0");
         Assert.Equal(0, Car(1).GetComponent<PlayerMovement>().m_TurnInputValue);
         car.position = new Vector3(0, 1.2f, 20);
-        car.rotation = Quaternion.Euler(0, 0, 180);
+        car.rotation = Quaternion.Euler(0, 90, 180);
         Do("wait 0.04");
         Assert.Equal(0, car.position.y);
         Assert.True(car.up.y > 0.99f);
+        Assert.True(car.forward.x > 0.99f);
+        Assert.Equal(2, Car(1).GetComponent<Rigidbody>().drag);
     }
 
     [Fact]

@@ -108,6 +108,7 @@ public class MenuTests
         Do("click ClickOnContinue");
         Assert.Equal(1, Engine.Level);
         Assert.Equal(new[] { 2, 3 }, GameManager.players.Select(p => p.m_PlayerUINumber));
+        Assert.Equal(new[] { 1, 2 }, GameManager.players.Select(p => p.m_PlayerNumber));
         Assert.Equal(new[] { "Red", "Blue" }, GameManager.m_CarMaterial.Select(m => m.name));
     }
 

@@ -1,6 +1,7 @@
 // A plain stand-in for the Unity engine, written for this game: trigger contacts, ray casts and
-// rigidbodies, done plainly: no gravity and no collision response. Every collider is a box in
-// world units around its object's position, axis-aligned: rotation and scale are not applied.
+// rigidbodies, done plainly: gravity, and bodies that land on the solid boxes under them, but no
+// other collision response. Every collider is a box in world units around its object's position,
+// axis-aligned: rotation and scale are not applied.
 using System;
 using System.Collections.Generic;
 
@@ -64,18 +65,30 @@ namespace UnityEngine
             return list;
         }
 
-        /// <summary>Moves bodies by their velocity, then sends OnTriggerEnter / Stay / Exit for pairs where one is a trigger.</summary>
+        /// <summary>
+        /// Moves bodies by their velocity under gravity, down to no lower than their floor, then sends
+        /// OnTriggerEnter / Stay / Exit for pairs where one is a trigger.
+        /// </summary>
         internal static void Step()
         {
             float dt = Time.fixedDeltaTime;
+            var colliders = Colliders();
             foreach (var go in Engine.Objects)
                 if (go.activeInHierarchy && go.GetComponent<Rigidbody>() is Rigidbody body)
                 {
-                    body.position += body.velocity * dt;
+                    float floor = Floor(body, colliders, out float bottom);
+                    if (bottom <= floor + 0.001f && body.velocity.y <= 0) body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
+                    else body.velocity += new Vector3(0, -9.81f, 0) * dt;
+                    Vector3 step = body.velocity * dt;
+                    if (bottom + step.y < floor)
+                    {
+                        step.y = floor - bottom;
+                        body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
+                    }
+                    body.position += step;
                     body.velocity *= Math.Max(0f, 1f - body.drag * dt);
                 }
 
-            var colliders = Colliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -88,6 +101,29 @@ namespace UnityEngine
             foreach (var pair in s_Contacts)
                 if (!now.Contains(pair)) Send(pair, "OnTriggerExit");
             s_Contacts = now;
+        }
+
+        /// <summary>
+        /// The top of the highest solid box of another object under the body's solid boxes (at most
+        /// at their bottom), or -infinity; bottom is the lowest of their bottoms.
+        /// </summary>
+        static float Floor(Rigidbody body, List<Collider> colliders, out float bottom)
+        {
+            float floor = float.NegativeInfinity;
+            bottom = float.PositiveInfinity;
+            foreach (var c in colliders)
+                if (!c.isTrigger && c.transform.root == body.transform.root)
+                {
+                    Vector3 cMin = c.Min, cMax = c.Max;
+                    bottom = Math.Min(bottom, cMin.y);
+                    foreach (var o in colliders)
+                    {
+                        Vector3 oMin = o.Min, oMax = o.Max;
+                        if (!o.isTrigger && o.transform.root != body.transform.root && oMax.y <= cMin.y + 0.001f
+                            && cMin.x < oMax.x && cMax.x > oMin.x && cMin.z < oMax.z && cMax.z > oMin.z) floor = Math.Max(floor, oMax.y);
+                    }
+                }
+            return floor;
         }
 
         static bool Overlap(Collider a, Collider b)

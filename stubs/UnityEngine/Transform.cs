@@ -49,6 +49,18 @@ namespace UnityEngine
             set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
+        /// <summary>localRotation as degrees about Z, then X, then Y (as Quaternion.Euler takes them), each in 0 to 360.</summary>
+        public Vector3 localEulerAngles
+        {
+            get
+            {
+                Vector3 f = localRotation * Vector3.forward, r = localRotation * Vector3.right, u = localRotation * Vector3.up;
+                return new Vector3(Degrees(System.MathF.Asin(Mathf.Clamp(-f.y, -1, 1))), Degrees(System.MathF.Atan2(f.x, f.z)), Degrees(System.MathF.Atan2(r.y, u.y)));
+            }
+        }
+
+        static float Degrees(float radians) { return (radians * Mathf.Rad2Deg + 360) % 360; }
+
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
