@@ -76,16 +76,16 @@ public class CameraControl : MonoBehaviour {
 		Vector3 centerPoint = Camera.main.WorldToScreenPoint (m_DesiredPosition);
 		float middleX = centerPoint.x*0.5f;
 		float middleY = centerPoint.y*0.5f;
-		float rigthest = 0;
+		float rightmost = 0;
 		float top = 0;
 		for (int i = 0; i < m_TargetTranform.Count; i++) {
 			Vector3 positionOfTarget = Camera.main.WorldToScreenPoint (m_TargetTranform [i].position);
 			Vector3 dis = positionOfTarget - centerPoint;
-			rigthest = Mathf.Max (rigthest, Mathf.Abs (dis.x));
+			rightmost = Mathf.Max (rightmost, Mathf.Abs (dis.x));
 			top = Mathf.Max (top, Mathf.Abs (dis.y));
 		}
-		if (rigthest>middleX||top>middleY) {
-			if (rigthest - middleX>20||top-middleY>2) {
+		if (rightmost>middleX||top>middleY) {
+			if (rightmost - middleX>20||top-middleY>2) {
 				m_Camera.transform.localPosition = new Vector3 (0,0, m_Camera.transform.localPosition.z-Time.deltaTime*m_ZoomOutSpeed);
 			}
 			

@@ -37,11 +37,10 @@ public class GamePlayTimeing : MonoBehaviour
     if (StartAndEnd.isPlaying == true)
     {
       timeing -= Time.deltaTime;
-      System.TimeSpan ts1 = System.TimeSpan.FromSeconds(timeing);
+      System.TimeSpan timeLeft = System.TimeSpan.FromSeconds(timeing);
       // TimeSpan Minutes and Seconds drop the fraction, so 59.7 seconds left shows 00:59; only
       // minutes and seconds are shown.
-      string str11 = string.Format("{0:D2}:{1:D2}", ts1.Minutes, ts1.Seconds);
-      m_miniuteText.text = str11;
+      m_miniuteText.text = string.Format("{0:D2}:{1:D2}", timeLeft.Minutes, timeLeft.Seconds);
 
       if (isFlashing)
       {

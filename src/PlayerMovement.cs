@@ -63,14 +63,14 @@ public class PlayerMovement : MonoBehaviour
         SoundControl();
         if(m_Controlable){
             // Store the player's input and make sure the audio for the engine is playing.
-            float Values_Move_1 = Input.GetAxis(m_MoveAxisName); 
-            float Values_Move_2 = Input.GetAxis(m_MoveAxisNameJoyStick); 
+            float keyboardMove = Input.GetAxis(m_MoveAxisName); 
+            float joystickMove = Input.GetAxis(m_MoveAxisNameJoyStick); 
             // Whichever of keyboard and joystick is pushed harder wins, so either device can steer
             // without summing the two.
-            if(Mathf.Abs(Values_Move_1) > Mathf.Abs(Values_Move_2)){
-                m_MovementInputValue = Values_Move_1; 
+            if(Mathf.Abs(keyboardMove) > Mathf.Abs(joystickMove)){
+                m_MovementInputValue = keyboardMove; 
             }else{
-                m_MovementInputValue = Values_Move_2; 
+                m_MovementInputValue = joystickMove; 
             }
 
             // Values of 0.05 or less count as zero so stick drift does not creep the car.
@@ -80,12 +80,12 @@ public class PlayerMovement : MonoBehaviour
                 m_MovementInputValue = 0; 
             }
 
-            float Values_Turn_1 = Input.GetAxis(m_TurnAxisName); 
-            float Values_Turn_2 = Input.GetAxisRaw(m_TurnAxisNameJoyStick);              
-            if(Mathf.Abs(Values_Turn_1) > Mathf.Abs(Values_Turn_2)){
-                m_TurnInputValue = Values_Turn_1; 
+            float keyboardTurn = Input.GetAxis(m_TurnAxisName); 
+            float joystickTurn = Input.GetAxisRaw(m_TurnAxisNameJoyStick);              
+            if(Mathf.Abs(keyboardTurn) > Mathf.Abs(joystickTurn)){
+                m_TurnInputValue = keyboardTurn; 
             }else{
-                m_TurnInputValue = Values_Turn_2; 
+                m_TurnInputValue = joystickTurn; 
             }
             
             if(Mathf.Abs(m_TurnInputValue) > 0.05f){
@@ -230,13 +230,12 @@ public class PlayerMovement : MonoBehaviour
 
 
         RaycastHit hit5;
-        Vector3 Diretion5 = new Vector3(0,0.3f,0);
+        Vector3 direction5 = new Vector3(0,0.3f,0);
         // The downward ray decides control: upward-facing ground within 10 units restores the cap
         // and the drags, while anything else or nothing limits speed to 5 and removes control.
-        if (Physics.Raycast(transform.position + Diretion5, -transform.up, out hit5, 10))
+        if (Physics.Raycast(transform.position + direction5, -transform.up, out hit5, 10))
         {
-            GameObject go = hit5.collider.gameObject;
-            if(go.tag == "Ground"){
+            if(hit5.collider.tag == "Ground"){
                 if(hit5.normal.y > 0){
                     m_MaxSpeed = m_realMaxspeed;
                     m_Controlable = true;
@@ -282,20 +281,19 @@ public class PlayerMovement : MonoBehaviour
         if(GameManager.isOpenFX == true){
             // Volume and pitch follow whichever is larger, the speed ratio or the turn ratio; at
             // full speed the volume target is 0.35 and the pitch is 1.5.
-            float Speed_1 = m_MoveSpeed / m_realMaxspeed * 0.3f + 0.05f;
-            float Speed_2 = m_TurnSpeed / m_MaxTurnSpeed  * 0.3f + 0.05f;
-            float Volume = Speed_1 > Speed_2 ? Speed_1 : Speed_2;
+            float speedVolume = m_MoveSpeed / m_realMaxspeed * 0.3f + 0.05f;
+            float turnVolume = m_TurnSpeed / m_MaxTurnSpeed  * 0.3f + 0.05f;
+            float targetVolume = speedVolume > turnVolume ? speedVolume : turnVolume;
             // Volume falls at 0.5 per second and rises at 1 per second toward the target.
-            if(m_CarMoveSound.volume > Volume){
+            if(m_CarMoveSound.volume > targetVolume){
                 m_CarMoveSound.volume -= Time.deltaTime * 0.5f;
             }else{
                 m_CarMoveSound.volume += Time.deltaTime * 1f;
             }
 
-            float pitch_1 = m_MoveSpeed / m_realMaxspeed + 0.5f;
-            float pitch_2 = m_TurnSpeed / m_MaxTurnSpeed  + 0.5f;
-            float pitch_3 = pitch_1 > pitch_2 ? pitch_1 : pitch_2;
-            m_CarMoveSound.pitch = pitch_3;
+            float speedPitch = m_MoveSpeed / m_realMaxspeed + 0.5f;
+            float turnPitch = m_TurnSpeed / m_MaxTurnSpeed  + 0.5f;
+            m_CarMoveSound.pitch = speedPitch > turnPitch ? speedPitch : turnPitch;
         }else{
             m_CarMoveSound.volume = 0;
         }

@@ -82,9 +82,9 @@ public class PlayerUIControl : MonoBehaviour {
     {
         // Colour numbers 1 to 4 pick red, green, blue or purple. Any other value leaves the list
         // empty.
-        int OColor = GameManager.players[m_PlayerNumber - 1].m_PlayerColorNumber;
+        int colorNumber = GameManager.players[m_PlayerNumber - 1].m_PlayerColorNumber;
 
-        switch (OColor)
+        switch (colorNumber)
         {
             case 1:
                 for (int i = 0; i < m_HeadImages_red.Length;i++ )
