@@ -59,8 +59,8 @@ public class BulletHitObject : MonoBehaviour {
         Destroy(this.gameObject);
     }
 
-    public void SetPlayer(int i)
+    public void SetPlayer(int player)
     {
-        this.playerNumber = i;
+        this.playerNumber = player;
     }
 }

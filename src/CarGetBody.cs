@@ -59,7 +59,7 @@ public class CarGetBody : MonoBehaviour {
 
         m_PrivicesBody = CarBody;
 
-        GetComponent<PlayerWeaponSystem>().ChangeWeponPosition(CarBody.GetComponent<CarBodyControl>().m_WeaponsTransform);
+        GetComponent<PlayerWeaponSystem>().ChangeWeaponPosition(CarBody.GetComponent<CarBodyControl>().m_WeaponsTransform);
         GetComponent<PlayerWeaponSystem>().ChangeCrashColliderPosition(CarBody.GetComponent<CarBodyControl>().crashColliderTransform);
 
         m_CarMumber = BodyID;
@@ -72,10 +72,10 @@ public class CarGetBody : MonoBehaviour {
         lastoneNumber = BodyID;
     }
 
-    private void ChangeCollider(int collierID) {
+    private void ChangeCollider(int colliderID) {
         for (int i = 0; i < m_Colliders.Length; i++) {
             // Only the collider that matches BodyID stays enabled; all others are turned off.
-            if (i == collierID-1) {
+            if (i == colliderID-1) {
                 m_Colliders[i].enabled = true;
             } 
             else {

@@ -54,8 +54,8 @@ public class ExplosionAttack : MonoBehaviour {
         }
     }
 
-    public void SetPlayer(int i)
+    public void SetPlayer(int player)
     {
-        this.player = i;
+        this.player = player;
     }
 }

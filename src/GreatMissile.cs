@@ -65,8 +65,8 @@ public class GreatMissile : MonoBehaviour {
 
 
 	}
-	public void SetGreatMissileManager(GameObject i){
-		GreatMissileManager = i;
+	public void SetGreatMissileManager(GameObject manager){
+		GreatMissileManager = manager;
 	}
 
 	void PlayShootSound()

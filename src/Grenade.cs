@@ -70,9 +70,9 @@ public class Grenade : MonoBehaviour {
         Destroy(this.gameObject);
     }
 
-    public void SetPlayer(int i)
+    public void SetPlayer(int player)
     {
-        this.player = i;
+        this.player = player;
     }
 
     public void CheckDis()

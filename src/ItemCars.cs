@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A car body pickup: i is the player's current money, and m_Price is spent once when the purchase
-/// succeeds.
+/// A car body pickup: playerMoney is the player's current money, and m_Price is spent once when
+/// the purchase succeeds.
 /// </summary>
 public class ItemCars : MonoBehaviour {
 
@@ -20,9 +20,9 @@ public class ItemCars : MonoBehaviour {
 	
 	}
 
-    public void ChangeCarBody(GameObject Player, int i) //如果判定碰到车，就换车
+    public void ChangeCarBody(GameObject Player, int playerMoney) //如果判定碰到车，就换车
     {
-        if (i >= m_Price)
+        if (playerMoney >= m_Price)
         {
             // Clearing this lets ItemEvent run its pickup and respawn on its next trigger contact.
             GetComponent<ItemEvent>().m_IsWeaponOrCar = false;
@@ -34,7 +34,7 @@ public class ItemCars : MonoBehaviour {
                 m_HasBeenBrought = true;
             }
         }
-        else if (i < m_Price)
+        else if (playerMoney < m_Price)
         {
             print("NoMoney");
         }

@@ -22,11 +22,12 @@ public class ItemWapon : MonoBehaviour
     }
 
     /// <summary>
-    /// i is the player's money; price is taken only once, and only when i is at least price.
+    /// playerMoney is the player's money; price is taken only once, and only when playerMoney is
+    /// at least price.
     /// </summary>
-    public void ConfirmMoney(GameObject Player, int i)
+    public void ConfirmMoney(GameObject Player, int playerMoney)
     {
-        if (i >= price)
+        if (playerMoney >= price)
         {
             // Allows ItemEvent to consume and respawn this pickup on the next trigger contact.
             GetComponent<ItemEvent>().m_IsWeaponOrCar = false;
@@ -37,7 +38,7 @@ public class ItemWapon : MonoBehaviour
                 m_HasBeenBrought = true;
             }
         }
-        else if (i < price)
+        else if (playerMoney < price)
         {
             print("NoMoney");
         }

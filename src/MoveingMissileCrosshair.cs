@@ -29,8 +29,8 @@ public class MoveingMissileCrosshair : MonoBehaviour {
 		transform .LookAt (new Vector3 (target.transform.position.x,-1,target .transform.position.z));
 	}
 
-	public void SetTarget(GameObject I){
-		target = I;
+	public void SetTarget(GameObject newTarget){
+		target = newTarget;
 
 
 	}

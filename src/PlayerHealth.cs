@@ -73,13 +73,13 @@ public class PlayerHealth : MonoBehaviour {
         }
 	}
 
-    public void takeDamage(float i, int p) {
+    public void takeDamage(float damage, int enemyNumber) {
         if (!isInvincible)
         {
-            Mark(p);
+            Mark(enemyNumber);
             // defense multiplies the damage, so 0.5 halves it; e.g. 40 damage times 0.5 removes 20
             // HP.
-            playerHP -= i * defense;
+            playerHP -= damage * defense;
 
             // Smoke starts at or below a quarter of max HP, e.g. 25 when the max is 100.
             if (playerHP <= playerHPMax * 0.25f)
@@ -94,9 +94,9 @@ public class PlayerHealth : MonoBehaviour {
         }
     }
 
-    public void Health(float i)
+    public void Health(float amount)
     {
-        playerHP += i;
+        playerHP += amount;
 
         // Smoke stops only above that same quarter mark, and the cap to max is applied after.
         if (playerHP > playerHPMax * 0.25f)
@@ -143,10 +143,10 @@ public class PlayerHealth : MonoBehaviour {
         smoke.Stop();
     }
 
-    public void ExchangeDefense(int i)
+    public void ExchangeDefense(int bodyID)
     {
         // defenseForEachCar is indexed from 1, so it needs one entry for each body prefab.
-        defense = defenseForEachCar[i - 1];
+        defense = defenseForEachCar[bodyID - 1];
     }
 
     void OnTriggerStay(Collider other)
@@ -159,22 +159,22 @@ public class PlayerHealth : MonoBehaviour {
         }
     }
 
-    public void Mark(int p)
+    public void Mark(int enemyNumber)
     {
         enemyMarkTimer = enemyMarkTime;
         // Only the most recent attacker is kept, and every hit restarts the mark timer.
-        m_EnemyNumber = p;
+        m_EnemyNumber = enemyNumber;
         isMarking = true;
     }
 
-    public void setRebirthPosition(Transform i)
+    public void setRebirthPosition(Transform rebirthPoint)
     {
-        rebirthPosition = i.transform.position;
+        rebirthPosition = rebirthPoint.transform.position;
     }
 
-    public void setMarker(GameObject i)
+    public void setMarker(GameObject newMarker)
     {
-        marker = i;
+        marker = newMarker;
     }
 
     private void PlayCarExplodeSound()

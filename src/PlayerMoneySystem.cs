@@ -16,14 +16,14 @@ public class PlayerMoneySystem : MonoBehaviour
         
     }
 
-    public void AddMoney(int i){
-        money += i;
+    public void AddMoney(int amount){
+        money += amount;
     }
     /// <summary>
     /// No check against the balance here, so the caller must compare money first or the balance can
     /// go negative.
     /// </summary>
-    public void SpendMoney(int i){
-        money -= i;
+    public void SpendMoney(int amount){
+        money -= amount;
     }
 }

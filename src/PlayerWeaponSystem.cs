@@ -14,32 +14,32 @@ public class PlayerWeaponSystem : MonoBehaviour {
         ChangeWeapons(theWeaponAreUseing);
 	}
 
-	public void ChangeWeapons(int i)
+	public void ChangeWeapons(int weaponNumber)
 	{
-		theWeaponAreUseing = i;
+		theWeaponAreUseing = weaponNumber;
 		for (int a = 0; a < m_weaponForUse.Length; a++) {
 			m_weaponForUse [a].SetActive (false);
 		}
-		// i must be a valid index into m_weaponForUse; only this one stays active.
+		// weaponNumber must be a valid index into m_weaponForUse; only this one stays active.
 		m_weaponForUse [theWeaponAreUseing].SetActive (true);
 		m_weaponForUse [theWeaponAreUseing].gameObject.SendMessage ("Recharge");
         // Stores the choice under the player's slot, using the same number minus one as
         // PlayerMark.
-        GameManager.players[m_playerNumber - 1].m_PlayerWeaponNumber = i;
+        GameManager.players[m_playerNumber - 1].m_PlayerWeaponNumber = weaponNumber;
 	}
 
-	public void ChangeWeponPosition(Transform[] weaponTranform)
+	public void ChangeWeaponPosition(Transform[] weaponTransforms)
 	{
-		// weaponTranform needs at least as many entries as weapon, matched by index.
+		// weaponTransforms needs at least as many entries as weapon, matched by index.
 		for (int i = 0; i < weapon.Length; i++) {
-			weapon[i].transform.position = weaponTranform[i].position;
-			weapon[i].transform.rotation = weaponTranform[i].rotation;
+			weapon[i].transform.position = weaponTransforms[i].position;
+			weapon[i].transform.rotation = weaponTransforms[i].rotation;
 		}
 	}
 
-    public void ChangeCrashColliderPosition(Transform ColliderTranform)
+    public void ChangeCrashColliderPosition(Transform colliderTransform)
     {
-        crashCollider.transform.position = ColliderTranform.position;
+        crashCollider.transform.position = colliderTransform.position;
 
     }
 }

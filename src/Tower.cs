@@ -59,8 +59,8 @@ public class Tower : MonoBehaviour {
 			player [3] =null;
 		}
 	}
-	private void Shoot(GameObject tg){
+	private void Shoot(GameObject target){
 		var go = Instantiate (bullet, shootingPosition.position, Quaternion.identity) as GameObject;
-		go.gameObject.transform.LookAt (tg.gameObject.transform);
+		go.gameObject.transform.LookAt (target.gameObject.transform);
 	}
 }
