@@ -26,7 +26,7 @@ public class BulletTrackingMove : MonoBehaviour
     private float dist3;
     private float dist4;
 
-    private float tackingspeed;
+    private float trackingSpeed;
     // Use this for initialization
     void Start()
     {
@@ -48,15 +48,15 @@ public class BulletTrackingMove : MonoBehaviour
             if (target == null) return;
             // Turn rate rises by 8 per second and stops growing once it passes 7, so steering
             // tightens over about a second.
-            if (tackingspeed < 7f)
+            if (trackingSpeed < 7f)
             {
-                tackingspeed += Time.deltaTime * 8f;
+                trackingSpeed += Time.deltaTime * 8f;
             }
 
             // Aims 0.7 units above the target's pivot.
             Vector3 targetDir = new Vector3(target.transform.position.x, target.transform.position.y + 0.7f, target.transform.position.z) - transform.position;
             Quaternion targetRot = Quaternion.LookRotation(targetDir);
-            transform.rotation = Quaternion.Slerp(transform.rotation, targetRot, Time.deltaTime * tackingspeed);
+            transform.rotation = Quaternion.Slerp(transform.rotation, targetRot, Time.deltaTime * trackingSpeed);
 
     }
 

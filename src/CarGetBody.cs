@@ -12,9 +12,9 @@ public class CarGetBody : MonoBehaviour {
 
     public Collider[] m_Colliders;
 
-    private GameObject m_PrivicesBody;
+    private GameObject m_PreviousBody;
 
-    private int lastoneNumber;
+    private int lastBodyID;
 
 	// Use this for initialization
 	void Start () {
@@ -29,7 +29,7 @@ public class CarGetBody : MonoBehaviour {
         {
             GetComponent<PlayerMovement>().ChangeSpeed();
         }
-        else if (lastoneNumber == 2)
+        else if (lastBodyID == 2)
         {
             GetComponent<PlayerMovement>().ChangeSpeedBack();
         }
@@ -37,10 +37,10 @@ public class CarGetBody : MonoBehaviour {
         
 
         //异常处理，以防第一次删到空
-        if (m_PrivicesBody !=null)
+        if (m_PreviousBody !=null)
         {
-            Destroy(m_PrivicesBody);
-            m_PrivicesBody = null;
+            Destroy(m_PreviousBody);
+            m_PreviousBody = null;
         }
         
         // The new body is made a child so it follows the player's transform.
@@ -57,7 +57,7 @@ public class CarGetBody : MonoBehaviour {
         // colour.
         CarBody.GetComponent<CarBodyControl>().m_CarID = gameObject.GetComponent<PlayerMovement>().m_PlayerNumber;
 
-        m_PrivicesBody = CarBody;
+        m_PreviousBody = CarBody;
 
         GetComponent<PlayerWeaponSystem>().ChangeWeaponPosition(CarBody.GetComponent<CarBodyControl>().m_WeaponsTransform);
         GetComponent<PlayerWeaponSystem>().ChangeCrashColliderPosition(CarBody.GetComponent<CarBodyControl>().crashColliderTransform);
@@ -69,7 +69,7 @@ public class CarGetBody : MonoBehaviour {
 
 
         // Stored after the switch so the next call can undo the body 2 speed change.
-        lastoneNumber = BodyID;
+        lastBodyID = BodyID;
     }
 
     private void ChangeCollider(int colliderID) {

@@ -20,7 +20,7 @@ public class ItemEvent : MonoBehaviour {
     /// Every instance counts down 6 seconds before the visibility timer shows it, whatever
     /// m_WakeUpFirst is.
     /// </summary>
-    private float m_VisiableTimer = 6;
+    private float m_VisibleTimer = 6;
 
     private float m_ReplaceTimer;
 
@@ -90,8 +90,8 @@ public class ItemEvent : MonoBehaviour {
 
     private void BeenTouch()
     {
-        m_VisiableTimer -= Time.deltaTime;
-        if (m_VisiableTimer <= 0)
+        m_VisibleTimer -= Time.deltaTime;
+        if (m_VisibleTimer <= 0)
         {
             Enable();
             // Called every frame after the timer runs out; showing the item again is harmless.

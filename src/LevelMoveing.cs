@@ -95,7 +95,7 @@ public class LevelMoveing : MonoBehaviour {
     }
 	}
 
-  void PlayMcahineSound()
+  void PlayMachineSound()
   {
     if (GameManager.isOpenFX)
     {
@@ -107,7 +107,7 @@ public class LevelMoveing : MonoBehaviour {
 	public IEnumerator Moveing0()
 	{
     gameObject.GetComponent<SetRebirthPosition>().setRebirthPosition2();
-    PlayMcahineSound();
+    PlayMachineSound();
     GetComponent<GamePlayTimeing>().StartFlash();
     BGM.pitch = 1.15f;
 		gamePlayProgress++;
@@ -119,7 +119,7 @@ public class LevelMoveing : MonoBehaviour {
 	public IEnumerator Moveing1()
 	{
 		gameObject.GetComponent<SetRebirthPosition>().setRebirthPosition3();
-    PlayMcahineSound();
+    PlayMachineSound();
     GetComponent<GamePlayTimeing>().StartFlash();
     BGM.pitch = 1.3f;
     gamePlayProgress++;
@@ -130,7 +130,7 @@ public class LevelMoveing : MonoBehaviour {
 	public IEnumerator Moveing2()
 	{
 		gameObject.GetComponent<SetRebirthPosition>().setRebirthPosition4();
-    PlayMcahineSound();
+    PlayMachineSound();
     GetComponent<GamePlayTimeing>().StartFlash();
     BGM.pitch = 1.5f;
     gamePlayProgress++;

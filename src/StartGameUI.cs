@@ -66,7 +66,7 @@ public class StartGameUI : MonoBehaviour
     public Text m_MessageBoard;
     private bool m_Isopen;
     private float timer = 0.5f;
-    private float amoutTime = 0.5f;
+    private float amountTime = 0.5f;
     private bool m_StartContinueAnimate = false;
     private bool m_IsReadyContinue = false;
     private bool m_CheckAgain = true;
@@ -83,7 +83,7 @@ public class StartGameUI : MonoBehaviour
     private bool m_FinishSecondJoinAnimation = false;
     private bool m_FinishThirdJoinAnimation = false;
     private bool m_FinishFourthJoinAnimation = false;
-    private float m_JoinAmoutTime = 0.5f;
+    private float m_JoinAmountTime = 0.5f;
     //AUDIO
     public AudioSource m_BackSound;
     public AudioSource m_Click;
@@ -107,8 +107,8 @@ public class StartGameUI : MonoBehaviour
         // ReSetUI runs before the timers are set so that the page starts with no players, greyed
         // heads and join prompts on.
         ReSetUI();//让界面刷新干净
-        timer = amoutTime;
-        m_FirstJoinTimer=m_SecondJoinTimer=m_ThirdJoinTimer=m_FourthJoinTimer= m_JoinAmoutTime;
+        timer = amountTime;
+        m_FirstJoinTimer=m_SecondJoinTimer=m_ThirdJoinTimer=m_FourthJoinTimer= m_JoinAmountTime;
         m_MessageBoard.gameObject.SetActive(false);
         // The options follow the choice kept from an earlier visit: each local flag starts
         // opposite to the global one, and its click flips both back and sets the icon.
@@ -307,7 +307,7 @@ public class StartGameUI : MonoBehaviour
                 m_MessageBoard.gameObject.SetActive(false);
             else
                 m_MessageBoard.gameObject.SetActive(true);
-            timer = amoutTime;
+            timer = amountTime;
         }
     }
     void CheckContinue()
@@ -411,7 +411,7 @@ public class StartGameUI : MonoBehaviour
                 m_ClickJoins[0].SetActive(false);
             else
                 m_ClickJoins[0].SetActive(true);
-            m_FirstJoinTimer=m_JoinAmoutTime;
+            m_FirstJoinTimer=m_JoinAmountTime;
         }
     }
     void AnimationSecondJoin()
@@ -424,7 +424,7 @@ public class StartGameUI : MonoBehaviour
                 m_ClickJoins[1].SetActive(false);
             else
                 m_ClickJoins[1].SetActive(true);
-            m_SecondJoinTimer = m_JoinAmoutTime;
+            m_SecondJoinTimer = m_JoinAmountTime;
         }
     }
     void AnimationThirdJoin()
@@ -437,7 +437,7 @@ public class StartGameUI : MonoBehaviour
                 m_ClickJoins[2].SetActive(false);
             else
                 m_ClickJoins[2].SetActive(true);
-            m_ThirdJoinTimer = m_JoinAmoutTime;
+            m_ThirdJoinTimer = m_JoinAmountTime;
         }
     }
     void AnimationFourthJoin()
@@ -450,7 +450,7 @@ public class StartGameUI : MonoBehaviour
                 m_ClickJoins[3].SetActive(false);
             else
                 m_ClickJoins[3].SetActive(true);
-            m_FourthJoinTimer = m_JoinAmoutTime;
+            m_FourthJoinTimer = m_JoinAmountTime;
         }
     }
     //选择车颜色面板的触发控制
@@ -458,25 +458,25 @@ public class StartGameUI : MonoBehaviour
     public void ClickOnFirstHead()
     {
         m_FinishFirstJoinAnimation = true;
-        ColickOnHeads(1);
+        ClickOnHeads(1);
     }
     public void ClickOnSecondHead()
     {
         m_FinishSecondJoinAnimation = true;
-        ColickOnHeads(2);
+        ClickOnHeads(2);
     }
     public void ClickOnThirdHead()
     {
         m_FinishThirdJoinAnimation = true;
-        ColickOnHeads(3);
+        ClickOnHeads(3);
     }
     public void ClickOnFouthHead()
     {
         m_FinishFourthJoinAnimation = true;
-        ColickOnHeads(4);
+        ClickOnHeads(4);
     }
     //创造一个新的玩家数据
-    void CreatNewPlayer(int playerNumber,int playerUINumber)
+    void CreateNewPlayer(int playerNumber,int playerUINumber)
     {
         // Each joined panel adds exactly one entry to the shared GameManager.players list.
         PlayerInfor player = new PlayerInfor();
@@ -484,7 +484,7 @@ public class StartGameUI : MonoBehaviour
         player.m_PlayerUINumber = playerUINumber;
         GameManager.players.Add(player);
     }
-    void ColickOnHeads(int UINumber)
+    void ClickOnHeads(int UINumber)
     {
         PlayClickSound();
         m_ClickJoins[UINumber - 1].SetActive(false);
@@ -494,7 +494,7 @@ public class StartGameUI : MonoBehaviour
         {
             // count numbers players in join order starting at 1, not by panel.
             count++;
-            CreatNewPlayer(count, UINumber);
+            CreateNewPlayer(count, UINumber);
             m_IsOpenNewPlayers[UINumber - 1] = true;
         }
         m_PlayerColorPanels[UINumber-1].SetActive(true);
@@ -653,29 +653,29 @@ public class StartGameUI : MonoBehaviour
     /// Moves one player head from its offset start back to the panel origin while growing it back
     /// to full size. Called every frame while that player's m_DoHeadAnimation flag is set.
     /// </summary>
-    void PlayerHeadAnimation(GameObject head ,float m_HeadMoveSpeed,ref bool isDoAnimation)//人物出现的动画
+    void PlayerHeadAnimation(GameObject head ,float headMoveSpeed,ref bool isDoAnimation)//人物出现的动画
     {
         RectTransform rect = head.GetComponent<RectTransform>();
         // The head flies only while it is left of and above the origin. The else branch snaps it
         // just past (0.01, -0.01) so that this test fails from then on.
         if (rect.anchoredPosition.x < -0.1 && rect.anchoredPosition.y > 0.1)
         {
-                if (m_HeadMoveSpeed > 0)
+                if (headMoveSpeed > 0)
                 {
                     // Speed drops by 500 per second from the 300 start, so the flight slows toward
                     // a stop.
-                    m_HeadMoveSpeed -= Time.deltaTime * 500;
+                    headMoveSpeed -= Time.deltaTime * 500;
                 }
                 // The slope is the current y/x ratio times 0.65, so the head keeps aiming at the
                 // origin along a shallow curve. After a colour pick it starts at x-130, y+5,
                 // giving about 5/130*0.65 ≈ 0.025.
                 float tanmagic = Mathf.Abs(rect.anchoredPosition.y / rect.anchoredPosition.x) * 0.65f;//tan角度，0.65--控制飞行的路线是往上再往下，或则呈直线下降
-                rect.anchoredPosition = new Vector2(rect.anchoredPosition.x + Time.deltaTime * m_HeadMoveSpeed, rect.anchoredPosition.y - Time.deltaTime * tanmagic * m_HeadMoveSpeed);
+                rect.anchoredPosition = new Vector2(rect.anchoredPosition.x + Time.deltaTime * headMoveSpeed, rect.anchoredPosition.y - Time.deltaTime * tanmagic * headMoveSpeed);
         }
         else
         {
             rect.anchoredPosition = new Vector2(0.01f, -0.01f);
-            m_HeadMoveSpeed = m_HeadMaxMoveSpeed;
+            headMoveSpeed = m_HeadMaxMoveSpeed;
             isDoAnimation = false;
         }
         // Scale grows 0.8 per second from the 0.7 set on selection, which takes about 0.375 s to
@@ -747,7 +747,7 @@ public class StartGameUI : MonoBehaviour
             PlayClickSound();
             // The list is sorted by panel number first, so material i lines up with the player in
             // panel order.
-            SortPalyer();//重新将玩家数据进行排序
+            SortPlayers();//重新将玩家数据进行排序
             AssignMaterial();//将颜色材质分配给车辆
             // The join counter is reset so numbering starts again at 1 the next time this page is
             // used.
@@ -856,13 +856,13 @@ public class StartGameUI : MonoBehaviour
         m_FinishThirdJoinAnimation = false;
         m_FinishFourthJoinAnimation = false;
         // Join prompts restart their blink from the visible state with a full 0.5 s timer.
-        m_FirstJoinTimer = m_SecondJoinTimer = m_ThirdJoinTimer = m_FourthJoinTimer = m_JoinAmoutTime;
+        m_FirstJoinTimer = m_SecondJoinTimer = m_ThirdJoinTimer = m_FourthJoinTimer = m_JoinAmountTime;
         // count must go back to 0 together with the players list, or new joiners would be numbered
         // after the discarded ones.
         count = 0;
     }
     //将玩家数据排序一下
-    void SortPalyer()
+    void SortPlayers()
     {
         // Orders the players ascending by m_PlayerUINumber with pairwise swaps. Entries that get
         // swapped have m_PlayerNumber rewritten to their new index plus 1; the others already hold
