@@ -72,7 +72,7 @@ public class CameraControl : MonoBehaviour {
 		m_Camera.orthographicSize = Mathf.SmoothDamp (m_Camera.orthographicSize, requiredSize,ref m_ZoomSpeed, m_DampTime);
 	}
 
-	private void FindRequireSize1(){
+	private void ZoomByCameraDistance(){
 		Vector3 centerPoint = Camera.main.WorldToScreenPoint (m_DesiredPosition);
 		float middleX = centerPoint.x*0.5f;
 		float middleY = centerPoint.y*0.5f;

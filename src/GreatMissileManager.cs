@@ -28,7 +28,7 @@ public class GreatMissileManager : MonoBehaviour {
 	void Start () {
 		// Starts with a placeholder coroutine so the first StopCoroutine in ShootSmallMissile has
 		// a non-null value.
-		Decision = ShootSmallMissileX();
+		Decision = PlaceholderVolley();
 		Player1 = GameObject.FindWithTag ("Player1");
 		Player2 = GameObject.FindWithTag ("Player2");
 		Player3 = GameObject.FindWithTag ("Player3");
@@ -75,7 +75,7 @@ public class GreatMissileManager : MonoBehaviour {
 		// Stops any pending volley first, so overlapping calls do not produce two sets of
 		// crosshairs.
 		StopCoroutine (Decision);
-		Decision = ShootSmallMissileY();
+		Decision = SmallMissileVolley();
 		StartCoroutine (Decision);
 	}
 
@@ -83,7 +83,7 @@ public class GreatMissileManager : MonoBehaviour {
 	/// Spawns one moving crosshair per tagged player within shootRange of this manager. Players
 	/// missing at Start are skipped.
 	/// </summary>
-	public IEnumerator ShootSmallMissileY(){
+	public IEnumerator SmallMissileVolley(){
 
 		yield return new	 WaitForSeconds(0.1f);
 		PlayDoorLockOn ();
@@ -120,7 +120,7 @@ public class GreatMissileManager : MonoBehaviour {
 		}
 	}
 
-	public IEnumerator ShootSmallMissileX(){
+	public IEnumerator PlaceholderVolley(){
 		yield return new	 WaitForSeconds(0.1f);
 	}
 	public void CloseTheHole(){
