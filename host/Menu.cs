@@ -6,8 +6,8 @@ using static Build;
 
 static class Menu
 {
-    static readonly string[] Ordinals = { "First", "Second", "Third", "Fouth" };
-    static readonly string[] Ordinal = { "First", "Second", "Third", "Fourth" };
+    static readonly string[] ClickOrdinals = { "First", "Second", "Third", "Fouth" };
+    static readonly string[] PadOrdinals = { "First", "Second", "Third", "Fourth" };
 
     public static void Build()
     {
@@ -55,16 +55,16 @@ static class Menu
             // Two-player panels first: panels 2 and 3 at x -40 and 40, numbered 1 and 2.
             bool two = i == 1 || i == 2;
             var panel = ui.m_PlayersPanels[i] = Ui("Panel" + (i + 1), chose, i == 1 ? -40 : i == 2 ? 40 : 0, 0, two);
-            ui.m_PlayerHeads[i] = Click("ClickOn" + Ordinals[i] + "Head", panel, ui, ui.m_PlayerGrayHead);
-            ui.m_ClickJoins[i] = Click("ClickOn" + Ordinals[i] + "Join", panel, ui).gameObject;
+            ui.m_PlayerHeads[i] = Click("ClickOn" + ClickOrdinals[i] + "Head", panel, ui, ui.m_PlayerGrayHead);
+            ui.m_ClickJoins[i] = Click("ClickOn" + ClickOrdinals[i] + "Join", panel, ui).gameObject;
             ui.m_PlayerNumbers[i] = Img("Number" + (i + 1), panel, ui.m_PlayerNumberSources[two ? i - 1 : i]);
             ui.ControlWays[i] = Img("ControlWay" + (i + 1), panel, ui.controlWaysSources[two ? i - 1 : 2]);
-            var pad = ui.m_CarChosePad[i] = Hover(Ui("Pad" + (i + 1), panel), ui, "PointOver" + Ordinal[i] + "pad", "PointOut" + Ordinal[i] + "pad");
+            var pad = ui.m_CarChosePad[i] = Hover(Ui("Pad" + (i + 1), panel), ui, "PointOver" + PadOrdinals[i] + "pad", "PointOut" + PadOrdinals[i] + "pad");
             pad.transform.localScale = new Vector3(0.75f, 7, 1);
             ui.m_BackLights[i] = Ui("BackLight" + (i + 1), panel, active: false);
             var grid = ui.m_PlayerColorPanels[i] = Ui("Colors" + (i + 1), panel, active: false);
             grids[i] = new Image[4];
-            for (int j = 0; j < 4; j++) grids[i][j] = Click("ClickOn" + Ordinals[i] + Colours[j], grid, ui, ui.m_PlayerColorSources[j]);
+            for (int j = 0; j < 4; j++) grids[i][j] = Click("ClickOn" + ClickOrdinals[i] + Colours[j], grid, ui, ui.m_PlayerColorSources[j]);
         }
         ui.m_FirstPlayerColors = grids[0];
         ui.m_SecondPlayerColors = grids[1];
