@@ -63,10 +63,10 @@ public class ShootingAuto : MonoBehaviour {
     private void Shoot()
     {
         // Spread applies only on x and y, in world space, up to plus or minus recoil.
-        Vector3 shootPos = new Vector3(this.shootPos.position.x + Random.Range(-recoil, recoil), this.shootPos.position.y + Random.Range(-recoil, recoil), this.shootPos.position.z);
+        Vector3 ShootPerturbation = new Vector3(this.shootPos.position.x + Random.Range(-recoil, recoil), this.shootPos.position.y + Random.Range(-recoil, recoil), this.shootPos.position.z);
         cooldownTimer = cooldownTime;
 
-        GameObject o = Instantiate(this.bullet, shootPos, Quaternion.identity) as GameObject;
+        GameObject o = Instantiate(this.bullet, ShootPerturbation, Quaternion.identity) as GameObject;
         // The bullet's spawn rotation is turned so its forward matches the gun's forward.
         Quaternion myRotation = Quaternion.FromToRotation(Vector3.forward, transform.forward);
         o.transform.rotation = myRotation * o.transform.rotation;

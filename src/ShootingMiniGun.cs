@@ -89,7 +89,7 @@ public class ShootingMiniGun : MonoBehaviour {
     {
         PlayShootSound();
 
-        Vector3 shootPos = new Vector3(this.shootPos.position.x + Random.Range(-recoil, recoil), this.shootPos.position.y + Random.Range(-recoil, recoil), this.shootPos.position.z);
+        Vector3 ShootPerturbation = new Vector3(this.shootPos.position.x + Random.Range(-recoil, recoil), this.shootPos.position.y + Random.Range(-recoil, recoil), this.shootPos.position.z);
         // Each shot shortens the cooldown by 0.01 until it is at or below the minimum. From 0.2 to
         // 0.05 that takes 15 shots.
         if (cooldownTime > MinCooldownTime)
@@ -98,7 +98,7 @@ public class ShootingMiniGun : MonoBehaviour {
         }
         cooldownTimer = cooldownTime;
 
-        GameObject o = Instantiate(this.bullet, shootPos, Quaternion.identity) as GameObject;
+        GameObject o = Instantiate(this.bullet, ShootPerturbation, Quaternion.identity) as GameObject;
         Quaternion myRotation = Quaternion.FromToRotation(Vector3.forward, transform.forward);
         o.transform.rotation = myRotation * o.transform.rotation;
 

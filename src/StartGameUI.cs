@@ -316,14 +316,14 @@ public class StartGameUI : MonoBehaviour
         // more players.
         if (GameManager.players.Count > 1)
         {
-            int count = 0;
+            int coloredCount = 0;
             for (int i = 0; i < GameManager.players.Count; i++)
             {
                 if (GameManager.players[i].m_PlayerColorNumber != 0)
-                   count++;
+                   coloredCount++;
             }
             // Ready only when every joined player has a non-zero colour number.
-            if (count == GameManager.players.Count)
+            if (coloredCount == GameManager.players.Count)
             {
                 // m_CheckAgain records that the board was shown as ready. When readiness is lost,
                 // the board is hidden once and not on every frame.
