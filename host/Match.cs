@@ -59,10 +59,13 @@ static class Match
         stages.speed = 1;
 
         var spawns = manager.AddComponent<SetRebirthPosition>();
-        spawns.RebirthPosition1 = Enumerable.Range(0, 7).Select(i => Obj("Spawn" + (i + 1), null, -18 + 6 * i, 0, 0).transform).ToArray();
-        spawns.RebirthPosition2 = Points("Stage1Spawn", 20);
-        spawns.RebirthPosition3 = Points("Stage2Spawn", 12);
-        spawns.RebirthPosition4 = Points("Stage3Spawn", 6);
+        // A car at any point touches no hazard, item spot or sweep of the blades: Spawn4 stands beside
+        // the centre's item spot, and stage 1's points just inside the blades, the jump pad, the mine
+        // and the dynamite.
+        spawns.RebirthPosition1 = new[] { -18, -12, -6, 2, 6, 12, 18 }.Select((x, i) => Obj("Spawn" + (i + 1), null, x, 0, 0).transform).ToArray();
+        spawns.RebirthPosition2 = Points("Stage1Spawn", (-13.75f, 20), (17.25f, 20), (-18.25f, -20), (18.25f, -20));
+        spawns.RebirthPosition3 = Points("Stage2Spawn", (-12, 12), (12, 12), (-12, -12), (12, -12));
+        spawns.RebirthPosition4 = Points("Stage3Spawn", (-6, 6), (6, 6), (-6, -6), (6, -6));
 
         var pause = manager.AddComponent<pause>();
         pause.pauseObj = Ui("PauseMenu", canvas, active: false);
@@ -87,10 +90,10 @@ static class Match
         Hazards();
     }
 
-    static Transform[] Points(string name, float d)
+    /// <summary>A stage's respawn points, one per player, at these (x, z).</summary>
+    static Transform[] Points(string name, params (float x, float z)[] spots)
     {
-        return new[] { Obj(name + "1", null, -d, 0, d), Obj(name + "2", null, d, 0, d), Obj(name + "3", null, -d, 0, -d), Obj(name + "4", null, d, 0, -d) }
-            .Select(go => go.transform).ToArray();
+        return spots.Select((spot, i) => Obj(name + (i + 1), null, spot.x, 0, spot.z).transform).ToArray();
     }
 
     static GameObject Mark(int n)

@@ -74,6 +74,8 @@ public class ArenaTests
         Car(1).transform.position = Find("DestroyBoard").transform.position;
         Do("wait 0.04");
         Assert.Equal(Find("Stage1Spawn1").transform.position, Car(1).transform.position);
+        Do("wait 4");
+        Assert.Equal(100, Health(1).playerHP);
         timer.timeing = 149;
         Do("wait 0.1");
         Assert.Equal(1.3f, Get<AudioSource>("BGM").pitch);
