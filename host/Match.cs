@@ -62,7 +62,7 @@ static class Match
         // A car at any point touches no hazard, item spot or sweep of the blades: Spawn4 stands beside
         // the centre's item spot, and stage 1's points just inside the blades, the jump pad, the mine
         // and the dynamite.
-        spawns.RebirthPosition1 = new[] { -18, -12, -6, 2, 6, 12, 18 }.Select((x, i) => Obj("Spawn" + (i + 1), null, x, 0, 0).transform).ToArray();
+        spawns.RebirthPosition1 = Points("Spawn", (-18, 0), (-12, 0), (-6, 0), (2, 0), (6, 0), (12, 0), (18, 0));
         spawns.RebirthPosition2 = Points("Stage1Spawn", (-13.75f, 20), (17.25f, 20), (-18.25f, -20), (18.25f, -20));
         spawns.RebirthPosition3 = Points("Stage2Spawn", (-12, 12), (12, 12), (-12, -12), (12, -12));
         spawns.RebirthPosition4 = Points("Stage3Spawn", (-6, 6), (6, 6), (-6, -6), (6, -6));
@@ -90,7 +90,7 @@ static class Match
         Hazards();
     }
 
-    /// <summary>A stage's respawn points, one per player, at these (x, z).</summary>
+    /// <summary>Respawn points at these (x, z), numbered from 1 after the name.</summary>
     static Transform[] Points(string name, params (float x, float z)[] spots)
     {
         return spots.Select((spot, i) => Obj(name + (i + 1), null, spot.x, 0, spot.z).transform).ToArray();
